@@ -292,7 +292,7 @@ public class CustomizeMenu : MonoBehaviour {
                     ChangeMenu("SelectMenu");
                 }
             } else {
-                if (!(bool)Save_score.Instance.GetType().GetField("Bought_Car_" + SelectedCar).GetValue(Save_score.Instance)) {
+                if (!Save_score.Instance.Cars_Bought[SelectedCar - 1]) {
                     SelectedCar = OriginalSelectedCar;
                     Save_score.Instance.SelectedCar = SelectedCar;
                     Save_score.Instance.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;
@@ -431,7 +431,7 @@ public class CustomizeMenu : MonoBehaviour {
                             ChangeMenu("SelectMenu");
                         }
                     } else {
-                        if (!(bool)Save_score.Instance.GetType().GetField("Bought_Car_" + SelectedCar).GetValue(Save_score.Instance)) {
+                        if (!Save_score.Instance.Cars_Bought[SelectedCar - 1]) {
                             SelectedCar = OriginalSelectedCar;
                             Save_score.Instance.SelectedCar = SelectedCar;
                             Save_score.Instance.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;
@@ -1467,7 +1467,7 @@ public class CustomizeMenu : MonoBehaviour {
                 }
 
             } else if (CarMenu.activeSelf) {
-                if ((bool)Save_score.Instance.GetType().GetField("Bought_Car_" + Num).GetValue(Save_score.Instance)) {
+                if (Save_score.Instance.Cars_Bought[Num - 1]) {
                     LockObject.transform.Find("Locked").gameObject.SetActive(false);
                 } else {
                     LockObject.transform.Find("Locked").gameObject.SetActive(true);
@@ -1501,7 +1501,7 @@ public class CustomizeMenu : MonoBehaviour {
     }
     public void CheckCorrect() {
 
-        bool Bought_Car = (bool)Save_score.Instance.GetType().GetField("Bought_Car_" + SelectedCar).GetValue(Save_score.Instance);
+        bool Bought_Car = Save_score.Instance.Cars_Bought[SelectedCar - 1];
         bool Bought_Wheels = (bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Wheels_" + TempCar.GetComponent<CarUserControl>().SelectedWheels).GetValue(TempCar.GetComponent<CarUserControl>());
         bool Bought_Paint = (bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + TempCar.GetComponent<CarUserControl>().SelectedPaint).GetValue(TempCar.GetComponent<CarUserControl>());
         bool Bought_Wheelscolor = (bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + TempCar.GetComponent<CarUserControl>().SelectedWheelsColor).GetValue(TempCar.GetComponent<CarUserControl>());

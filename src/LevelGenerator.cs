@@ -291,6 +291,7 @@ public class LevelGenerator : MonoBehaviour {
     
     void OnDrawGizmos()
     {
-
+        if(CreateLevelsNOW)
+            Generate();
     }
 }

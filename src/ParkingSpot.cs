@@ -399,8 +399,8 @@ public class ParkingSpot : MonoBehaviour
 			GameObject Score = GameObject.Find("ScoreCounterScript");
 			
 			Save_score.Instance.current_score = Save_score.Instance.current_score+100;			
-			Score.GetComponent<score_counter>().tim1 = Save_score.Instance.current_score+100;
-			Score.GetComponent<score_counter>().current_score = Save_score.Instance.current_score +100;
+			Score.GetComponent<score_counter>().tim1 = Save_score.Instance.current_score;
+			Score.GetComponent<score_counter>().current_score = Save_score.Instance.current_score;
 			
 			Save_score.Instance.AddStar(1);
 			
@@ -493,6 +493,12 @@ public class ParkingSpot : MonoBehaviour
 			
 			other.gameObject.GetComponent<CarAI_Basic>().Crashed = true;
 				
+			}
+			
+			if(other.gameObject.name != "Trailer_1")
+			{
+				CrashTimerBool = true;
+				MCS.FlashBackCrash = true;
 			}
 			
 				

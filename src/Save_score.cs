@@ -127,7 +127,7 @@ public class Save_score : MonoBehaviour
 	public int SelectedWheelColor = 1;
 	public string LicensePlate = "Driver";
 	public bool CustomLicensePlate = false;
-	private bool[] cars_Bought = new bool[0];
+	private bool[] cars_Bought = new bool[40];
 	public int Bought_FlashBack = 3;
 	public int Bought_SkipLevel = 1;
 	public bool FirstTimePlaying = false;
@@ -271,7 +271,7 @@ public class Save_score : MonoBehaviour
 			}
 		}
 
-		for(int i = 0; i < 0; i++){
+		for(int i = 0; i < cars_Bought.Length; i++){
 			if(PlayerPrefs.GetInt("Bought_Car_"+i) == 2){ cars_Bought[i] = true; }
 			else {cars_Bought[i] = false;}
 		}
@@ -380,7 +380,7 @@ public class Save_score : MonoBehaviour
 			}
 		}
 
-		for(int i = 0; i < 0; i++){
+		for(int i = 0; i < cars_Bought.Length; i++){
 			PlayerPrefs.SetInt("Car_FirstSave_"+i , 1);
 			if(cars_Bought[i]){PlayerPrefs.SetInt("Bought_Car_"+i, 2);}
 			else {PlayerPrefs.SetInt("Bought_Car_"+i, 1);}

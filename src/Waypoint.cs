@@ -68,5 +68,6 @@ public class Waypoint : MonoBehaviour {
 	}
 
 	public void OnDrawGizmos() {
+		GetWaypointSettings();
 	}
 }

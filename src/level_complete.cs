@@ -60,6 +60,7 @@ public class level_complete : MonoBehaviour {
 		GameCompleteScreen.SetActive(false);
 		LevelFinishScreen.SetActive(false);
 		LevelFailedScreen.SetActive(false);
+		FlashBackScreen.SetActive(false);
 		PauseScreen.SetActive(false);
 		
 		PlayerPrefs.SetInt("PopOpen", 0);
