@@ -26,7 +26,7 @@ namespace Host {
 		{
 			GameObject go = GameObject.Find (name);
 			if (go == null) {
-				go = Engine.Objects.FirstOrDefault (o => o.name == name);
+				go = Engine.Objects.FirstOrDefault (o => o.name == name || Path (o.transform).EndsWith ("/" + name));
 			}
 			if (go == null) {
 				throw new ArgumentException ("no object " + name);
@@ -43,8 +43,12 @@ namespace Host {
 			return go;
 		}
 
-		static Component Part (string objectName, string componentName)
+		// A component of the object by its type name; "GameObject" is the object itself.
+		static object Part (string objectName, string componentName)
 		{
+			if (componentName == "GameObject") {
+				return Object (objectName);
+			}
 			Type type = AppDomain.CurrentDomain.GetAssemblies ().SelectMany (a => a.GetTypes ()).FirstOrDefault (t => t.Name == componentName && typeof(Component).IsAssignableFrom (t));
 			Component c = type == null ? null : (Component)typeof(GameObject).GetMethod ("GetComponent").MakeGenericMethod (type).Invoke (Object (objectName), null);
 			if (c == null) {
@@ -58,14 +62,10 @@ namespace Host {
 			return float.Parse (text, CultureInfo.InvariantCulture);
 		}
 
-		static string Rest (string line, int words)
+		// Words split at spaces; "double quotes" keep a name with spaces ("UI Root") together.
+		static string[] Words (string line)
 		{
-			string rest = line.Trim ();
-			for (int i = 0; i < words; i++) {
-				int space = rest.IndexOf (' ');
-				rest = space < 0 ? string.Empty : rest.Substring (space + 1).TrimStart ();
-			}
-			return rest;
+			return System.Text.RegularExpressions.Regex.Matches (line, "\"([^\"]*)\"|(\\S+)").Cast<System.Text.RegularExpressions.Match> ().Select (m => m.Groups [1].Success ? m.Groups [1].Value : m.Groups [2].Value).ToArray ();
 		}
 
 		static string Contact (string[] w, string message)
@@ -81,7 +81,7 @@ namespace Host {
 
 		public static string Run (string line)
 		{
-			string[] w = line.Trim ().Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] w = Words (line);
 			if (w.Length == 0) {
 				return string.Empty;
 			}
@@ -114,8 +114,8 @@ namespace Host {
 					return w [2] + " sent to " + w [1];
 				case "press":
 					Engine.MovePointer (Active (w [1]).transform.position);
-					Active (w [1]).SendMessage ("OnPress", true);
 					Engine.Frame ();
+					Active (w [1]).SendMessage ("OnPress", true);
 					return "pressed " + w [1];
 				case "drag": {
 					Vector3 from = Input.mousePosition, to = new Vector3 (Number (w [2]), Number (w [3]), 0);
@@ -129,14 +129,14 @@ namespace Host {
 					Engine.Frame ();
 					return "released " + w [1];
 				case "set": {
-					Component c = Part (w [1], w [2]);
-					Inspector.Set (c, w [3], Rest (line, 4));
+					object c = Part (w [1], w [2]);
+					Inspector.Set (c, w [3], string.Join (" ", w.Skip (4)));
 					return w [1] + " " + w [2] + " " + w [3] + " = " + Inspector.Show (Inspector.Get (c, w [3]));
 				}
 				case "get":
 					return w [1] + " " + w [2] + " " + w [3] + " = " + Inspector.Show (Inspector.Get (Part (w [1], w [2]), w [3]));
 				case "call": {
-					Component c = Part (w [1], w [2]);
+					object c = Part (w [1], w [2]);
 					string[] args = w.Skip (4).ToArray ();
 					MethodInfo m = c.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault (x => x.Name == w [3] && x.GetParameters ().Count (p => !p.IsOptional) <= args.Length && x.GetParameters ().Length >= args.Length);
 					if (m == null) {

@@ -14,22 +14,29 @@ namespace Host {
 	public static class Inspector {
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		static FieldInfo Field (Type type, string name)
+		// A field, private ones included, or else a property such as position or activeSelf.
+		static MemberInfo Member (Type type, string name)
 		{
 			for (Type t = type; t != null; t = t.BaseType) {
-				FieldInfo f = t.GetField (name, Fields | BindingFlags.DeclaredOnly);
-				if (f != null) {
-					return f;
+				MemberInfo m = (MemberInfo)t.GetField (name, Fields | BindingFlags.DeclaredOnly) ?? t.GetProperty (name, Fields | BindingFlags.DeclaredOnly);
+				if (m != null) {
+					return m;
 				}
 			}
 			throw new ArgumentException (type.Name + " has no field " + name);
+		}
+
+		static object Value (object target, string name)
+		{
+			MemberInfo m = Member (target.GetType (), name);
+			return m is FieldInfo ? ((FieldInfo)m).GetValue (target) : ((PropertyInfo)m).GetValue (target);
 		}
 
 		public static object Get (object target, string path)
 		{
 			foreach (string step in path.Split ('.')) {
 				int index;
-				target = int.TryParse (step, out index) ? ((IList)target) [index] : Field (target.GetType (), step).GetValue (target);
+				target = int.TryParse (step, out index) ? ((IList)target) [index] : Value (target, step);
 			}
 			return target;
 		}
@@ -46,8 +53,12 @@ namespace Host {
 				IList list = (IList)target;
 				list [index] = Convert (value, list.GetType ().IsArray ? list.GetType ().GetElementType () : list.GetType ().GetGenericArguments () [0]);
 			} else {
-				FieldInfo f = Field (target.GetType (), path);
-				f.SetValue (target, Convert (value, f.FieldType));
+				MemberInfo m = Member (target.GetType (), path);
+				if (m is FieldInfo) {
+					((FieldInfo)m).SetValue (target, Convert (value, ((FieldInfo)m).FieldType));
+				} else {
+					((PropertyInfo)m).SetValue (target, Convert (value, ((PropertyInfo)m).PropertyType));
+				}
 			}
 		}
 

@@ -120,12 +120,6 @@ namespace Host {
 			Button ("Menu_Highscore_Button", null);
 			Button ("Send_btn", null);
 
-			dailybonus bonus = Make ("DailyBonus", null, typeof(dailybonus)).GetComponent<dailybonus> ();
-			Make ("background", bonus.gameObject, typeof(UITexture));
-			for (int day = 1; day <= 7; day++) {
-				bonus.dailyBonuses [day - 1] = Texture ("dailybonus" + day);
-			}
-
 			GameObject anchor = Make ("WheelAnchor", null, new Vector3 (1500, 300, 0), typeof(UIAnchor));
 			WheelOfFortune wheel = Make ("WheelOfFortune", anchor, typeof(WheelOfFortune)).GetComponent<WheelOfFortune> ();
 			wheel.gameObject.AddComponent<BoxCollider> ().size = new Vector3 (150, 150, 1);
@@ -135,6 +129,12 @@ namespace Host {
 			wheel.Stars_1 = Make ("Stars_1", anchor);
 			wheel.Stars_2 = Make ("Stars_2", anchor);
 			wheel.Stars_3 = Make ("Stars_3", anchor);
+
+			dailybonus bonus = Make ("DailyBonus", null, typeof(dailybonus)).GetComponent<dailybonus> ();
+			Make ("background", bonus.gameObject, typeof(UITexture));
+			for (int day = 1; day <= 7; day++) {
+				bonus.dailyBonuses [day - 1] = Texture ("dailybonus" + day);
+			}
 
 			GameObject main = Make ("MainMenu", null, typeof(MainMenuScript));
 			Button ("Play_btn", main);

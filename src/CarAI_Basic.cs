@@ -53,7 +53,7 @@ public class CarAI_Basic : MonoBehaviour {
 		TurnedAmmount += Mathf.Abs(Turn);
 		transform.position += transform.forward * Speed * Time.deltaTime;
 
-		if (Direction.magnitude < Reach) {
+		if (Direction.magnitude < Reach && Point1.next != null) {
 			WP = Point1.next;
 			dirNum++;
 		}

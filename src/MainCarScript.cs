@@ -194,6 +194,8 @@ public class MainCarScript : MonoBehaviour {
 			//START AS CAR
 			HasCar = true;
 			TempCarMCS = GameObject.Find("Excavator(Clone)");
+			HasTruck = GameObject.Find("Truck_1") != null;
+			HasForkLift = GameObject.Find("ForkLift_1(Clone)") != null;
 			
 			CarMode = 1;
 			

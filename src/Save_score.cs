@@ -365,6 +365,8 @@ public class Save_score : MonoBehaviour
 		LicensePlate = "Driver";
 		CustomLicensePlate = false;
 		FirstTimePlaying = false;
+		// The first car is owned from the start, as the first item of each kind is.
+		cars_Bought[0] = true;
 	}
 
 	private void save_game ()

@@ -96,7 +96,7 @@ namespace UnityEngine {
 			}
 			for (Type t = target.GetType (); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType) {
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (!(f.IsPublic || f.IsDefined (typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly) {
+					if (!(f.IsPublic || f.IsDefined (typeof(SerializeField), false)) || f.IsInitOnly) {
 						continue;
 					}
 					Type ft = f.FieldType;
