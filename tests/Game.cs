@@ -45,6 +45,23 @@ namespace Tests {
 			return result;
 		}
 
+		// A field of a component as the host's get command shows it ("GameObject" for the object).
+		public static string Get (string objectName, string component, string field)
+		{
+			string result = Run ("get \"" + objectName + "\" " + component + " " + field);
+			return result.Substring (result.IndexOf (" = ") + 3);
+		}
+
+		// Starts the game and plays a level from the level select, as a player does, until the
+		// vehicle has been started (area 1 level 1 also starts the tutorial).
+		public static void Play (int area, int level, IDictionary<string, object> prefs = null)
+		{
+			Start (prefs);
+			Run ("load 2", "click Window_" + area);
+			Save_score.Instance.LevelsUnlocked [area - 1] = Math.Max (level, Save_score.Instance.LevelsUnlocked [area - 1]);
+			Run ("click LevelButton_" + level, "wait 7");
+		}
+
 		public static int Pref (string key)
 		{
 			return PlayerPrefs.GetInt (key);

@@ -505,6 +505,7 @@ namespace UnityEngine {
 			Exceptions.Clear ();
 			Lines.Clear ();
 			global::PlayGameServices.signedIn = false;
+			global::PlayGameServices.Unlocked.Clear ();
 		}
 	}
 }
