@@ -76,8 +76,9 @@ namespace Host {
 			}
 			menu.NeonMenu = Make ("NeonMenu", null);
 			menu.LicensePlateMenu = Make ("LicensePlateMenu", null);
-			menu.PlateUnlock = Button ("LicensePlateUnlock", menu.LicensePlateMenu);
+			menu.PlateUnlock = Make ("PlateUnlock", menu.LicensePlateMenu);
 			menu.PlateLock = Make ("PlateLock", menu.LicensePlateMenu);
+			Button ("LicensePlateUnlock", menu.PlateLock);
 
 			menu.DoneB = Button ("DoneButton", null);
 			menu.Lock = Make ("Lock", null);
