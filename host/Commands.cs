@@ -26,7 +26,7 @@ namespace Host {
 		{
 			GameObject go = GameObject.Find (name);
 			if (go == null) {
-				go = Engine.Objects.FirstOrDefault (o => o.name == name || Path (o.transform).EndsWith ("/" + name));
+				go = Engine.Objects.FirstOrDefault (o => o.name == name || ("/" + Path (o.transform)).EndsWith ("/" + name));
 			}
 			if (go == null) {
 				throw new ArgumentException ("no object " + name);
