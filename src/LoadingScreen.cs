@@ -188,7 +188,7 @@ public class LoadingScreen : MonoBehaviour {
     public void LoadSceneFunction()
     {
         int num = Save_score.Instance.NextScene;
-        if (num < 0 || num > Application.levelCount)
+        if (num < 0 || num >= Application.levelCount)
         {
             if (1 < Application.levelCount && Save_score.Instance.CurrentScene != 1)
             {

@@ -384,6 +384,7 @@ public class MainCarScript : MonoBehaviour {
 		
 		if(SET)
 		{
+			TempCar = TempForkLift;
 			TempForkLift.transform.parent = null;
 			
 			if(TempForkLift.GetComponent<Rigidbody>() == null)
