@@ -261,6 +261,7 @@ public class Save_score : MonoBehaviour
 		// Missing keys read as 0; save_game writes every key read here, so the save that
 		// Reset_Save makes on the first run provides them all.
 		Money = PlayerPrefs.GetInt ("Money");
+		DisableAds = PlayerPrefs.GetInt ("DisableAds");
 		GoldMoney = PlayerPrefs.GetInt ("GoldMoney");
 		TotalStarsCollected = PlayerPrefs.GetInt ("TotalStarsCollected");
 		StarsCollectedForFreeSpin = PlayerPrefs.GetInt ("StarsCollectedForFreeSpin");

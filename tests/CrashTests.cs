@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -326,9 +327,7 @@ namespace Tests {
 		[Fact]
 		public void NoInterstitialWithAdsDisabled ()
 		{
-			Game.Play (1, 2);
-			Save_score.Instance.DisableAds = 1;
-			PlayerPrefs.SetInt ("DisableAds", 1);
+			Game.Play (1, 2, new Dictionary<string, object> { { "currentdayofyear", 1 }, { "DisableAds", 1 }, { "Bought_FlashBack", 3 } });
 			Crash ();
 			Game.Run ("click FlashBack_btn", "click AYS_Yes", "wait 0.1", "click SelectFlashBack", "wait 0.1");
 			Crash ();
