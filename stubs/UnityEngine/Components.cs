@@ -124,11 +124,9 @@ namespace UnityEngine {
 		public bool mute;
 		public float minDistance = 1;
 		public float dopplerLevel = 1;
-		public bool isPlaying;
 
 		public void Play ()
 		{
-			isPlaying = true;
 		}
 
 		public void PlayOneShot (AudioClip clip)

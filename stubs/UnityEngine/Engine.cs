@@ -17,7 +17,7 @@ using System.Text;
 
 namespace UnityEngine {
 	public static class Engine {
-		public const float FrameTime = 0.02f;
+		internal const float FrameTime = 0.02f;
 
 		public static readonly List<KeyValuePair<string, Action>> Scenes = new List<KeyValuePair<string, Action>> ();
 		public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>> ();
@@ -25,8 +25,7 @@ namespace UnityEngine {
 		public static readonly List<string> Lines = new List<string> ();
 		public static Action<string> Output = Console.WriteLine;
 
-		public static int FrameCount { get; private set; }
-		public static int LoadedLevel { get; private set; }
+		static int FrameCount;
 		internal static string LevelName = string.Empty;
 		internal static int pendingLevel = -1;
 
@@ -340,7 +339,6 @@ namespace UnityEngine {
 				}
 			}
 			FlushDestroys ();
-			LoadedLevel = index;
 			LevelName = Scenes [index].Key;
 			Build (Scenes [index].Value);
 			FlushDestroys ();
@@ -495,7 +493,6 @@ namespace UnityEngine {
 			loading = 0;
 			pendingLevel = -1;
 			FrameCount = 0;
-			LoadedLevel = 0;
 			LevelName = string.Empty;
 			PlayerPrefs.values.Clear ();
 			Input.mouseDown = false;

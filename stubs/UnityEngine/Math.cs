@@ -71,11 +71,11 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
+		internal static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
 		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
-		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
+		internal static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public float magnitude { get { return (float)Math.Sqrt (sqrMagnitude); } }
@@ -147,7 +147,7 @@ namespace UnityEngine {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
-		public static Vector3 Scale (Vector3 a, Vector3 b)
+		internal static Vector3 Scale (Vector3 a, Vector3 b)
 		{
 			return new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
 		}
@@ -186,7 +186,7 @@ namespace UnityEngine {
 			this.w = w;
 		}
 
-		public static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
+		internal static Quaternion identity { get { return new Quaternion (0, 0, 0, 1); } }
 
 		static Quaternion AngleAxis (float degrees, Vector3 axis)
 		{
@@ -205,7 +205,7 @@ namespace UnityEngine {
 			return Euler (euler.x, euler.y, euler.z);
 		}
 
-		public static Quaternion Inverse (Quaternion q)
+		internal static Quaternion Inverse (Quaternion q)
 		{
 			return new Quaternion (-q.x, -q.y, -q.z, q.w);
 		}
@@ -338,7 +338,7 @@ namespace UnityEngine {
 			return value < min ? min : (value > max ? max : value);
 		}
 
-		public static float Clamp01 (float f)
+		internal static float Clamp01 (float f)
 		{
 			return f < 0 ? 0 : (f > 1 ? 1 : f);
 		}
@@ -348,7 +348,7 @@ namespace UnityEngine {
 			return (int)Math.Ceiling (f);
 		}
 
-		public static float Repeat (float t, float length)
+		internal static float Repeat (float t, float length)
 		{
 			return t - (float)Math.Floor (t / length) * length;
 		}
@@ -410,7 +410,7 @@ namespace UnityEngine {
 			this.size = size;
 		}
 
-		public Vector3 extents { get { return size / 2; } }
+		internal Vector3 extents { get { return size / 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 	}
@@ -425,7 +425,7 @@ namespace UnityEngine {
 			distance = -Vector3.Dot (normal, inPoint);
 		}
 
-		public float GetDistanceToPoint (Vector3 point)
+		internal float GetDistanceToPoint (Vector3 point)
 		{
 			return Vector3.Dot (normal, point) + distance;
 		}
