@@ -72,8 +72,8 @@ public class Save_score : MonoBehaviour
 	[SerializeField]
 	private int[] levelsUnlocked = new int[2];
 	/// <summary>
-	/// These three values feed the MuteMusic, MuteSound and HighQualityCars keys in save_game; in
-	/// this class only reset_variables sets them.
+	/// These three values feed the MuteMusic, MuteSound and HighQualityCars keys of a new save; in
+	/// this class only reset_variables sets them, and later the pause menu writes those keys.
 	/// </summary>
 	private int musicVolume;
 	private int soundEffectsVolume;
@@ -186,6 +186,7 @@ public class Save_score : MonoBehaviour
 
 		PlayerPrefs.SetInt ("StarsCollectedForFreeSpin", StarsCollectedForFreeSpin + Ammount);
 		StarsCollectedForFreeSpin = PlayerPrefs.GetInt ("StarsCollectedForFreeSpin");
+		TotalStarsCollected += Ammount;
 		save_on_android ();
 	}
 
@@ -227,9 +228,9 @@ public class Save_score : MonoBehaviour
 
 	public void SkippingLevel ()
 	{
-		level_comp = true;
-		// lvl_num moves on only when the skipped level is the furthest one reached. Both keys are
-		// written directly, with no full save.
+		// Unlocks the next level of the area as finishing does; lvl_num moves on only when the
+		// skipped level is the furthest one reached. The keys are written directly, with no full save.
+		save_progress ();
 		if (current_lvl == lvl_num) {
 			lvl_num += 1;
 		}
@@ -390,11 +391,6 @@ public class Save_score : MonoBehaviour
 		}
 		PlayerPrefs.SetInt("CustomLicensePlate", (CustomLicensePlate == true)?2:1);
 		PlayerPrefs.SetString("LicensePlate",LicensePlate);
-		// The three settings keys come from the private fields, not from what the pause menu last
-		// stored.
-		PlayerPrefs.SetInt ("MuteSound", soundEffectsVolume);
-		PlayerPrefs.SetInt ("MuteMusic", musicVolume);
-		PlayerPrefs.SetInt ("HighQualityCars", qualityCar);
 		PlayerPrefs.SetInt ("DisableAds", DisableAds);
 		PlayerPrefs.SetInt ("Money", Money);
 		PlayerPrefs.SetInt ("GoldMoney", GoldMoney);
@@ -419,11 +415,9 @@ public class Save_score : MonoBehaviour
 		PlayerPrefs.SetString("LicensePlate",LicensePlate);
 		
 		// Every save stamps today's day of the year into these keys, which is what makes Start
-		// load on the next launch instead of resetting, and sets DailyReward back to 0.
+		// load on the next launch instead of resetting.
 		PlayerPrefs.SetInt ("LastDayOfSpin", System.DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt ("currentdayofyear", System.DateTime.Now.DayOfYear);
-		PlayerPrefs.SetInt ("DailyReward", 0);
-		PlayerPrefs.SetInt ("FirstDay", System.DateTime.Now.DayOfYear);
 		PlayerPrefs.SetInt ("TutorialFinished", (TutorialFinished == true)?2:1);
 		PlayerPrefs.SetInt ("Bought_FlashBack", Bought_FlashBack);
 		PlayerPrefs.SetInt ("Bought_SkipLevel", Bought_SkipLevel);
@@ -441,6 +435,12 @@ public class Save_score : MonoBehaviour
 
 		//save all the vars that are currently
 		save_game ();
+		// Only a new save starts the daily bonus streak and stores the default settings.
+		PlayerPrefs.SetInt ("DailyReward", 0);
+		PlayerPrefs.SetInt ("FirstDay", System.DateTime.Now.DayOfYear);
+		PlayerPrefs.SetInt ("MuteSound", soundEffectsVolume);
+		PlayerPrefs.SetInt ("MuteMusic", musicVolume);
+		PlayerPrefs.SetInt ("HighQualityCars", qualityCar);
 	}
 
 	public void SaveScores ()

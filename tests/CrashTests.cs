@@ -255,6 +255,40 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void PauseMenuSettingsOutlastSavesLoadsAndRestarts ()
+		{
+			string file = System.IO.Path.GetTempFileName ();
+			Game.Play (1, 2);
+			Game.Run ("click Pause_btn", "click Settings_btn", "click QualityButton", "click MuteSound", "click MuteMusic", "click DoneButton", "click Resume_btn", "wait 0.1");
+			Host.Commands.PrefsPath = file;
+			Game.Run ("quit");
+			Game.Start (file: file);
+			Save_score.Instance.AddMoney (10);
+			Game.Run ("wait 0.1");
+			Assert.Equal (new[] { 0, 1, 1 }, new[] { Game.Pref ("HighQualityCars"), Game.Pref ("MuteSound"), Game.Pref ("MuteMusic") });
+			Assert.Equal (0f, GameObject.Find ("MenuSong").GetComponent<MenuSongScript> ().MenuSongSoundSource.volume);
+			Game.NoExceptions ();
+		}
+
+		[Fact]
+		public void SkippingTheNewestLevelUnlocksTheNextOneAndAnOlderOneNothing ()
+		{
+			Game.Play (1, 2, new Dictionary<string, object> { { "currentdayofyear", 1 }, { "Area_0LevelsUnlocked", 2 }, { "Bought_SkipLevel", 2 } });
+			Crash ();
+			Game.Run ("click Skip_btn", "click AYS_Yes", "wait 7");
+			Assert.Equal (3, Save_score.Instance.LevelsUnlocked [0]);
+			Game.Run ("load 2", "click Window_1");
+			Assert.False (GameObject.Find ("LevelButton_3").transform.Find ("Lock").gameObject.activeSelf);
+			Assert.True (GameObject.Find ("LevelButton_4").transform.Find ("Lock").gameObject.activeSelf);
+			Game.Run ("click LevelButton_1", "wait 7", "click SkipTutorial");
+			Crash ();
+			Game.Run ("click Skip_btn", "click AYS_Yes", "wait 7");
+			Assert.Equal (3, Save_score.Instance.LevelsUnlocked [0]);
+			Assert.Equal (3, Game.Pref ("Area_0LevelsUnlocked"));
+			Game.NoExceptions ();
+		}
+
+		[Fact]
 		public void PauseMenuSkipsOrOffersAPurchase ()
 		{
 			Game.Play (1, 2);

@@ -307,6 +307,17 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void StarsAddToTheLifetimeTotal ()
+		{
+			Game.Play (1, 2);
+			Save_score.Instance.TotalStarsCollected = 48;
+			Game.Run ("enter Excavator(Clone) PickUpCoin", "wait 0.02", "enter Excavator(Clone) PickUpCoin", "wait 0.02");
+			Assert.Equal (50, Save_score.Instance.TotalStarsCollected);
+			Assert.Equal (50, Game.Pref ("TotalStarsCollected"));
+			Game.NoExceptions ();
+		}
+
+		[Fact]
 		public void TutorialStepsFollowParkingCameraStarAndFlashback ()
 		{
 			Game.Play (1, 1);

@@ -179,6 +179,25 @@ namespace Tests {
 			Game.NoExceptions ();
 		}
 
+		[Fact]
+		public void DailyBonusPaysEachDayOfTheStreakInTurnAfterTheFirstStart ()
+		{
+			string file = System.IO.Path.GetTempFileName ();
+			Game.Start ();
+			Host.Commands.PrefsPath = file;
+			int[] money = { 200, 800, 1800, 3400, 5400, 8400, 8400 };
+			for (int day = 1; day <= 7; day++) {
+				Game.Run ("quit");
+				// A day later: the save's first day moves one day back.
+				Game.Start (new Dictionary<string, object> { { "FirstDay", Game.Pref ("FirstDay") - 1 } }, file);
+				Assert.Equal (money [day - 1], Save_score.Instance.Money);
+				Game.Run ("click MoneyLabel", "wait 0.1");
+				Assert.Contains (Engine.Lines, l => l.StartsWith ("Analytics: event DailyBonus / " + day + " "));
+			}
+			Assert.Equal (13, Save_score.Instance.Bought_FlashBack);
+			Game.NoExceptions ();
+		}
+
 		static readonly int[,] Prizes = { { 0, 0, 0 }, { 200, 0, 0 }, { 0, 1, 0 }, { 150, 0, 0 }, { 50, 0, 0 }, { 0, 1, 1 }, { 500, 0, 0 }, { 1000, 0, 0 }, { 100, 0, 0 }, { 10, 0, 0 }, { 0, 0, 1 } };
 
 		static int[] Counters ()

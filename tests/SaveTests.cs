@@ -15,6 +15,7 @@ namespace Tests {
 			Assert.Equal (1, Game.Pref ("Bought_SkipLevel"));
 			Assert.Equal (1, Game.Pref ("Area_0LevelsUnlocked"));
 			Assert.Equal (1, Game.Pref ("Area_1LevelsUnlocked"));
+			Assert.Equal (1, Game.Pref ("HighQualityCars"));
 			Save_score.Instance.AddMoney (500);
 			Commands.PrefsPath = file;
 			Game.Run ("quit");
