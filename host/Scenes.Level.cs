@@ -82,7 +82,7 @@ namespace Host {
 		static void Level (bool area2)
 		{
 			GameSettings settings = Make ("GAME_SETTINGS", null, typeof(GameSettings), typeof(ConstructionLevelScript)).GetComponent<GameSettings> ();
-			Inspector.Set (settings, "AdditionalSettings.Traffic", false);
+			Inspector.Set (settings, "AdditionalSettings.Traffic", area2);
 			int[] timesToPark = (int[])Inspector.Get (settings, "AdditionalSettings.TimesToPark");
 			List<GameSettings.StartingVehicle> startAs = (List<GameSettings.StartingVehicle>)Inspector.Get (settings, "AdditionalSettings.StartAsVehicle");
 			for (int level = 0; level < 16; level++) {

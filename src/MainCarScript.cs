@@ -193,7 +193,8 @@ public class MainCarScript : MonoBehaviour {
 		
 			//START AS CAR
 			HasCar = true;
-			TempCarMCS = GameObject.Find("Excavator(Clone)");
+			TempCarMCS = TempCar;
+			TempTrailer = GameObject.Find("Trailer_1");
 			HasTruck = GameObject.Find("Truck_1") != null;
 			HasForkLift = GameObject.Find("ForkLift_1(Clone)") != null;
 			
@@ -628,7 +629,10 @@ public class MainCarScript : MonoBehaviour {
 			
 			
 			//CREATE THE JOINT
-			TempTrailer.AddComponent<HingeJoint>();
+			if(TempTrailer.GetComponent<HingeJoint>() == null)
+			{
+				TempTrailer.AddComponent<HingeJoint>();
+			}
 			TempTrailer.GetComponent<HingeJoint>().connectedBody = TempTruck.rigidbody;
 			
 			TempTrailer.GetComponent<HingeJoint>().axis = new Vector3(0.0f, 1.0f, 0.0f);

@@ -111,17 +111,17 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void SpaceSwitchesCarAndTruckAndModeThreeTheForkLift ()
+		public void SpaceSwitchesTheLevelsVehicleAndTruckWithOneTrailerJointAndModeThreeTheForkLift ()
 		{
-			Game.Play (2, 1);
+			Game.Play (2, 8);
 			GameObject trailer = GameObject.Find ("Trailer_1");
 			Game.Run ("key Space");
 			Assert.Equal (2, Car.CarMode);
 			Drives ("Truck_1", true);
-			Drives ("Excavator(Clone)", false);
+			Drives ("Roller(Clone)", false);
 			Assert.True (GameObject.Find ("Truck_1/Arrow").renderer.enabled);
 			Assert.False (Part<MeshRenderer> ("Arrow").enabled);
-			Assert.Same (trailer.transform, GameObject.Find ("Excavator(Clone)").transform.parent);
+			Assert.Same (trailer.transform, GameObject.Find ("Roller(Clone)").transform.parent);
 			HingeJoint hinge = trailer.GetComponent<HingeJoint> ();
 			Assert.Same (GameObject.Find ("Truck_1").rigidbody, hinge.connectedBody);
 			Assert.True (hinge.useLimits);
@@ -131,15 +131,19 @@ namespace Tests {
 
 			Game.Run ("key Space");
 			Assert.Equal (1, Car.CarMode);
-			Drives ("Excavator(Clone)", true);
+			Drives ("Roller(Clone)", true);
 			Drives ("Truck_1", false);
 			Assert.False (GameObject.Find ("Truck_1/Arrow").renderer.enabled);
 			Assert.True (GameObject.Find ("Trailer_1/Ramp").renderer.enabled);
+			string parts = Game.Get ("Trailer_1", "GameObject", "components");
+			Game.Run ("key Space", "key Space", "key Space");
+			Assert.Equal (parts, Game.Get ("Trailer_1", "GameObject", "components"));
+			Assert.Same (hinge, trailer.GetComponent<HingeJoint> ());
 
 			Game.Run ("call Car MainCarScript SwitchCarMode 3", "key Space");
 			Assert.Equal (3, Car.CarMode);
 			Drives ("ForkLift_1(Clone)", true);
-			Drives ("Excavator(Clone)", false);
+			Drives ("Roller(Clone)", false);
 			Drives ("Truck_1", false);
 			Assert.True (GameObject.Find ("ForkLift_1(Clone)/Arrow").renderer.enabled);
 			Game.NoExceptions ();
@@ -211,6 +215,7 @@ namespace Tests {
 		public void WaypointsChainAndAICarsDriveUntilPausedOrCrashed ()
 		{
 			Game.Play (2, 1);
+			Game.Run ("set Car MainCarScript GameHasTraffic false");
 			Transform wp1 = GameObject.Find ("Waypoints_1/WP_1").transform, wp2 = GameObject.Find ("Waypoints_1/WP_2").transform;
 			Assert.Same (wp2, wp1.GetComponent<Waypoint> ().next);
 			Assert.Same (wp1, GameObject.Find ("Waypoints_1/WP_4").GetComponent<Waypoint> ().next);
@@ -246,7 +251,9 @@ namespace Tests {
 			ai [1].transform.position = new Vector3 (-100, 0, -100);
 			ai [1].GetComponent<CarAI_Basic> ().Crashed = true;
 			ai [0].transform.position = new Vector3 (0, 0, 20);
-			Game.Run ("set Car MainCarScript GameHasTraffic true", "wait 2.1");
+			for (int frame = 0; frame < 510 && ai [1].transform.position.z < -99; frame++) {
+				Game.Run ("wait 0.02");
+			}
 			Near (wp1.position, ai [1].transform.position);
 			Angle (wp1.eulerAngles.y + 180, ai [1].transform.eulerAngles.y);
 			Assert.False (ai [1].GetComponent<CarAI_Basic> ().Crashed);
