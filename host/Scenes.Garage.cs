@@ -28,12 +28,13 @@ namespace Host {
 			menu.TotalCarAmmount = 2;
 			menu.TotalWheelAmmount = 14;
 			menu.TotalPaintAmmount = 10;
-			menu.TotalDecalAmmount = 13;
+			// ChangeDecal and the decal icon paging count one decal more than this: seven decals.
+			menu.TotalDecalAmmount = 6;
 			menu.TotalNeonAmmount = 10;
 			menu.TotalGlassAmmount = 10;
 			menu.CustomCam = customCam;
 			string[] icons = { "btncar", "btndecail", "btnglass", "btnneon", "btnpaint", "btnwheel" };
-			int[] counts = { 18, 13, 10, 10, 10, 14 };
+			int[] counts = { 18, 7, 10, 10, 10, 14 };
 			for (int kind = 0; kind < icons.Length; kind++) {
 				for (int i = 1; i <= counts [kind]; i++) {
 					Inspector.Set (menu, icons [kind] + i, Texture (icons [kind] + i));
@@ -53,6 +54,7 @@ namespace Host {
 			Label ("CostLabel", menu.Icon_Unlock);
 			menu.LicensePlateInput = Make ("LicensePlateInput", null, typeof(UIInput));
 			menu.LicensePlateInput.GetComponent<UIInput> ().value = "Driver";
+			menu.LicensePlateInput.GetComponent<UIInput> ().savedAs = "LicensePlate";
 
 			menu.SelectMenu = Make ("SelectMenu", null);
 			foreach (string name in new[] { "SelectCarMenu", "SelectLicensePlateMenu", "SelectGlassMenu", "SelectPaintMenu", "SelectWheelMenu", "SelectDecalsMenu", "SelectPlay" }) {

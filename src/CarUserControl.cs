@@ -1,10 +1,10 @@
 /*
  * A car's customisation, on the garage cars (Cars/Car_N) and on the level vehicles: the selected
  * paint, wheels, wheel colour, decals, glass and neon, the selection last confirmed as bought
- * (OriginalSelected...), and which items of each kind are bought. Bought items are kept in
- * PlayerPrefs per car, under the car's name, as 2 for bought, as Save_score stores its flags; the
- * first item of each kind is free. The selection is shared with Save_score. How each part looks is
- * art, not set here.
+ * (OriginalSelected...), and which items of each kind are bought. Bought items and the selection
+ * are kept in PlayerPrefs per car, under the car's name, bought as 2, as Save_score stores its
+ * flags; the first item of each kind is free. The selection is also copied to Save_score. How each
+ * part looks is art, not set here.
  */
 using UnityEngine;
 
@@ -91,20 +91,21 @@ public class CarUserControl : MonoBehaviour {
 	public bool Bought_Decals_5;
 	public bool Bought_Decals_6;
 	public bool Bought_Decals_7;
-	public bool Bought_Decals_8;
-	public bool Bought_Decals_9;
-	public bool Bought_Decals_10;
-	public bool Bought_Decals_11;
-	public bool Bought_Decals_12;
-	public bool Bought_Decals_13;
 
 	void Start () {
-		SelectedPaint = Save_score.Instance.SelectedPaint;
-		SelectedWheels = Save_score.Instance.SelectedWheels;
-		SelectedWheelsColor = Save_score.Instance.SelectedWheelColor;
-		SelectedDecals = Save_score.Instance.SelectedDecals;
-		SelectedGlass = Save_score.Instance.SelectedGlass;
-		SelectedNeon = 1;
+		LoadBought("Paint", 10);
+		LoadBought("WheelsColor", 10);
+		LoadBought("Glass", 10);
+		LoadBought("Neon", 10);
+		LoadBought("Wheels", 14);
+		LoadBought("Decals", 7);
+
+		SelectedPaint = LoadSelected("Paint");
+		SelectedWheels = LoadSelected("Wheels");
+		SelectedWheelsColor = LoadSelected("WheelsColor");
+		SelectedDecals = LoadSelected("Decals");
+		SelectedGlass = LoadSelected("Glass");
+		SelectedNeon = LoadSelected("Neon");
 
 		OriginalSelectedPaint = SelectedPaint;
 		OriginalSelectedWheels = SelectedWheels;
@@ -112,17 +113,23 @@ public class CarUserControl : MonoBehaviour {
 		OriginalSelectedDecals = SelectedDecals;
 		OriginalSelectedGlass = SelectedGlass;
 		OriginalSelectedNeon = SelectedNeon;
+	}
 
-		LoadBought("Paint", 10);
-		LoadBought("WheelsColor", 10);
-		LoadBought("Glass", 10);
-		LoadBought("Neon", 10);
-		LoadBought("Wheels", 14);
-		LoadBought("Decals", 13);
+	string Key (string Name) {
+		return gameObject.name.Replace("(Clone)", string.Empty) + "_" + Name;
 	}
 
 	string BoughtKey (string Kind, int ID) {
-		return gameObject.name.Replace("(Clone)", string.Empty) + "_Bought_" + Kind + "_" + ID;
+		return Key("Bought_" + Kind + "_" + ID);
+	}
+
+	// The car's saved choice of a kind when it owns that item, else the free first item.
+	int LoadSelected (string Kind) {
+		int ID = PlayerPrefs.GetInt(Key("Selected_" + Kind));
+		if (ID < 1 || !(bool)GetType().GetField("Bought_" + Kind + "_" + ID).GetValue(this)) {
+			return 1;
+		}
+		return ID;
 	}
 
 	void LoadBought (string Kind, int Total) {
@@ -152,6 +159,12 @@ public class CarUserControl : MonoBehaviour {
 		Save_score.Instance.SelectedWheelColor = SelectedWheelsColor;
 		Save_score.Instance.SelectedDecals = SelectedDecals;
 		Save_score.Instance.SelectedGlass = SelectedGlass;
+		PlayerPrefs.SetInt(Key("Selected_Paint"), SelectedPaint);
+		PlayerPrefs.SetInt(Key("Selected_Wheels"), SelectedWheels);
+		PlayerPrefs.SetInt(Key("Selected_WheelsColor"), SelectedWheelsColor);
+		PlayerPrefs.SetInt(Key("Selected_Decals"), SelectedDecals);
+		PlayerPrefs.SetInt(Key("Selected_Glass"), SelectedGlass);
+		PlayerPrefs.SetInt(Key("Selected_Neon"), SelectedNeon);
 		Save_score.Instance.save_on_android();
 	}
 

@@ -344,51 +344,51 @@ public class CustomizeMenu : MonoBehaviour {
 
                 if (hit.transform.name == "PreviousCar") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    StartChangingCar(-1);
+                    StartChangingCar(SelectedCar - 1);
                 }
                 if (hit.transform.name == "NextCar") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    StartChangingCar(1);
+                    StartChangingCar(SelectedCar + 1);
                 }
                 if (hit.transform.name == "PreviousWheel") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheel(-1);
+                    ChangeWheel(TempCar.GetComponent<CarUserControl>().SelectedWheels - 1);
                 }
                 if (hit.transform.name == "NextWheel") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheel(1);
+                    ChangeWheel(TempCar.GetComponent<CarUserControl>().SelectedWheels + 1);
                 }
                 if (hit.transform.name == "NextPaint") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangePaint(1);
+                    ChangePaint(TempCar.GetComponent<CarUserControl>().SelectedPaint + 1);
                 }
                 if (hit.transform.name == "PreviousPaint") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangePaint(-1);
+                    ChangePaint(TempCar.GetComponent<CarUserControl>().SelectedPaint - 1);
                 }
                 if (hit.transform.name == "NextDecal") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeDecal(1);
+                    ChangeDecal(TempCar.GetComponent<CarUserControl>().SelectedDecals + 1);
                 }
                 if (hit.transform.name == "PreviousDecal") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeDecal(-1);
+                    ChangeDecal(TempCar.GetComponent<CarUserControl>().SelectedDecals - 1);
                 }
                 if (hit.transform.name == "NextWheelColor") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheelColor(1);
+                    ChangeWheelColor(TempCar.GetComponent<CarUserControl>().SelectedWheelsColor + 1);
                 }
                 if (hit.transform.name == "PreviousWheelColor") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeWheelColor(-1);
+                    ChangeWheelColor(TempCar.GetComponent<CarUserControl>().SelectedWheelsColor - 1);
                 }
                 if (hit.transform.name == "PreviousGlass") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeGlass(-1);
+                    ChangeGlass(TempCar.GetComponent<CarUserControl>().SelectedGlass - 1);
                 }
                 if (hit.transform.name == "NextGlass") {
                     ClickSoundSource.PlayOneShot(ClickSound);
-                    ChangeGlass(1);
+                    ChangeGlass(TempCar.GetComponent<CarUserControl>().SelectedGlass + 1);
                 }
 
                 //MENUS CLICK
@@ -1296,18 +1296,18 @@ public class CustomizeMenu : MonoBehaviour {
     }
 
     public void ChangeWheel(int num) {
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Wheels_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = WheelCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         TempCar.GetComponent<CarUserControl>().SelectedWheels = num;
         if (TempCar.GetComponent<CarUserControl>().SelectedWheels > TotalWheelAmmount) {
             TempCar.GetComponent<CarUserControl>().SelectedWheels = 1;
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedWheels < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedWheels = TotalWheelAmmount; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Wheels_" + TempCar.GetComponent<CarUserControl>().SelectedWheels).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = WheelCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
 
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();
@@ -1319,17 +1319,17 @@ public class CustomizeMenu : MonoBehaviour {
         int TempNum = TotalPaintAmmount;
 
         TempCar.GetComponent<CarUserControl>().SelectedPaint = num;
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = PaintCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         if (TempCar.GetComponent<CarUserControl>().SelectedPaint > TempNum) {
             TempCar.GetComponent<CarUserControl>().SelectedPaint = 1;
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedPaint < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedPaint = TempNum; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + TempCar.GetComponent<CarUserControl>().SelectedPaint).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = PaintCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
 
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();
@@ -1340,18 +1340,18 @@ public class CustomizeMenu : MonoBehaviour {
     public void ChangeWheelColor(int num) {
         int TempNum = TotalPaintAmmount;
 
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = PaintCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = num;
         if (TempCar.GetComponent<CarUserControl>().SelectedWheelsColor > TempNum) {
             TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = 1;
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedWheelsColor < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedWheelsColor = TempNum; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_WheelsColor_" + TempCar.GetComponent<CarUserControl>().SelectedWheelsColor).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = PaintCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
 
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();
@@ -1361,18 +1361,18 @@ public class CustomizeMenu : MonoBehaviour {
 
     public void ChangeGlass(int num) {
         int TempNum = TotalGlassAmmount;
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = GlassCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         TempCar.GetComponent<CarUserControl>().SelectedGlass = num;
         if (TempCar.GetComponent<CarUserControl>().SelectedGlass > TempNum) {
             TempCar.GetComponent<CarUserControl>().SelectedGlass = 1;
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedGlass < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedGlass = TempNum; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + TempCar.GetComponent<CarUserControl>().SelectedGlass).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = GlassCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
 
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();
@@ -1382,18 +1382,18 @@ public class CustomizeMenu : MonoBehaviour {
 
     public void ChangeNeon(int num) {
         int TempNum = TotalNeonAmmount;
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Neon_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = NeonCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         TempCar.GetComponent<CarUserControl>().SelectedNeon = num;
         if (TempCar.GetComponent<CarUserControl>().SelectedNeon > TempNum) {
             TempCar.GetComponent<CarUserControl>().SelectedNeon = 1;
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedNeon < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedNeon = TempNum; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Neon_" + TempCar.GetComponent<CarUserControl>().SelectedNeon).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = NeonCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
 
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();
@@ -1404,12 +1404,6 @@ public class CustomizeMenu : MonoBehaviour {
     public void ChangeDecal(int num) {
         int TempNum = TotalDecalAmmount;
         TempNum++;
-        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + num).GetValue(TempCar.GetComponent<CarUserControl>())) {
-            Icon_Unlock.SetActive(true);
-            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = DecalsCost.ToString();
-        } else {
-            Icon_Unlock.SetActive(false);
-        }
         TempCar.GetComponent<CarUserControl>().SelectedDecals = num;
         Debug.Log(num);
         Debug.Log(TempNum);
@@ -1418,6 +1412,12 @@ public class CustomizeMenu : MonoBehaviour {
         }
         if (TempCar.GetComponent<CarUserControl>().SelectedDecals < 1) {
             TempCar.GetComponent<CarUserControl>().SelectedDecals = TempNum; //This is the wrap around
+        }
+        if (!(bool)TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + TempCar.GetComponent<CarUserControl>().SelectedDecals).GetValue(TempCar.GetComponent<CarUserControl>())) {
+            Icon_Unlock.SetActive(true);
+            Icon_Unlock.transform.Find("CostLabel").GetComponent<UILabel>().text = DecalsCost.ToString();
+        } else {
+            Icon_Unlock.SetActive(false);
         }
         Debug.Log(TempCar.GetComponent<CarUserControl>().SelectedDecals);
         TempCar.GetComponent<CarUserControl>().SetCarCustomization();

@@ -214,6 +214,97 @@ namespace Tests {
 			Game.NoExceptions ();
 		}
 
+		// Quits, starts again on the saved prefs and opens the garage.
+		static void Restart (string file)
+		{
+			Commands.PrefsPath = file;
+			Game.Run ("quit");
+			Game.Start (file: file);
+			Game.Run ("load 6");
+		}
+
+		[Fact]
+		public void EachCarKeepsItsOwnPartsSoABoughtSecondCarOpensOnItsFreeOnes ()
+		{
+			string file = Path.GetTempFileName ();
+			Garage ("click SelectPaintMenu");
+			Save_score.Instance.AddMoney (500);
+			Engine.Prefs ["Car_2_Selected_Glass"] = 4;
+			Game.Run ("click Icon_3", "click Icon_Unlock", "click DoneButton", "click SelectCarMenu", "click Icon_2", "click Icon_Unlock");
+			Assert.Equal (300, Save_score.Instance.Money);
+			Assert.Equal ("True", Game.Get ("CustomizeMenu", "CustomizeMenu", "CarCorrect"));
+			Assert.Equal ("1", Game.Get ("Car_2(Clone)", "CarUserControl", "SelectedPaint"));
+			Assert.Equal ("1", Game.Get ("Car_2(Clone)", "CarUserControl", "OriginalSelectedGlass"));
+			Game.Run ("click BackButton");
+			Assert.Equal ("True", Active ("SelectMenu"));
+
+			Restart (file);
+			Assert.Equal ("1", Game.Get ("Car_2(Clone)", "CarUserControl", "SelectedPaint"));
+			Game.Run ("click SelectCarMenu", "click Icon_1", "wait 0.02");
+			Assert.Equal ("3", Car ("SelectedPaint"));
+			Game.NoExceptions ();
+		}
+
+		[Fact]
+		public void WheelColourAndNeonChoicesComeBackOnTheNextVisitAndStart ()
+		{
+			string file = Path.GetTempFileName ();
+			Garage ("click SelectWheelMenu", "click SelectWheelColorB");
+			Save_score.Instance.AddMoney (200);
+			Game.Run ("click Icon_3", "click Icon_Unlock", "click DoneButton", "click SelectGlassMenu", "click SelectNeonB", "click Icon_5", "click Icon_Unlock", "click DoneButton");
+			foreach (bool restart in new[] { false, true }) {
+				if (restart) {
+					Restart (file);
+				} else {
+					Game.Run ("load 6");
+				}
+				Assert.Equal ("3", Car ("SelectedWheelsColor"));
+				Assert.Equal ("5", Car ("SelectedNeon"));
+			}
+			Game.NoExceptions ();
+		}
+
+		[Fact]
+		public void PlateTextComesBackOnTheNextVisitAndStart ()
+		{
+			string file = Path.GetTempFileName ();
+			Garage ("click SelectLicensePlateMenu");
+			Save_score.Instance.AddMoney (100);
+			Game.Run ("click LicensePlateUnlock", "set LicensePlateInput UIInput value ABC123");
+			foreach (bool restart in new[] { false, true }) {
+				if (restart) {
+					Restart (file);
+				} else {
+					Game.Run ("load 6");
+				}
+				Game.Run ("click SelectLicensePlateMenu", "wait 0.1");
+				Assert.Equal ("ABC123", Game.Get ("Car_1(Clone)/LicensePlateBack/TXT", "TextMesh", "text"));
+			}
+			Game.NoExceptions ();
+		}
+
+		[Fact]
+		public void PreviousAndNextStepFromTheChoiceAndWrapAround ()
+		{
+			Garage ("click SelectPaintMenu", "click PreviousPaint");
+			Assert.Equal ("10", Car ("SelectedPaint"));
+			Assert.Equal ("True", Active ("Icon_Unlock"));
+			Assert.Equal ("100", Game.Get ("CostLabel", "UILabel", "text"));
+			Game.Run ("click NextPaint");
+			Assert.Equal ("1", Car ("SelectedPaint"));
+			Game.Run ("click NextPaint");
+			Assert.Equal ("2", Car ("SelectedPaint"));
+			Game.Run ("click BackButton", "click BackButton", "click SelectDecalsMenu", "click PreviousDecal");
+			Assert.Equal ("7", Car ("SelectedDecals"));
+			Game.Run ("click NextDecal");
+			Assert.Equal ("1", Car ("SelectedDecals"));
+			Game.Run ("click BackButton", "click SelectCarMenu", "click NextCar", "click NextCar");
+			Assert.Equal ("1", Game.Get ("CustomizeMenu", "CustomizeMenu", "SelectedCar"));
+			Game.Run ("click PreviousCar");
+			Assert.Equal ("2", Game.Get ("CustomizeMenu", "CustomizeMenu", "SelectedCar"));
+			Game.NoExceptions ();
+		}
+
 		[Fact]
 		public void RatingDialogOpensTheStoreOrAsksLater ()
 		{

@@ -33,7 +33,27 @@ public class UISlider : MonoBehaviour {
 }
 
 public class UIInput : MonoBehaviour {
-	public string value = string.Empty;
+	// With a key here the text is kept in PlayerPrefs: read from there the first time the value
+	// is used, written there whenever it is set.
+	public string savedAs = string.Empty;
+	string text = string.Empty;
+	bool loaded;
+
+	public string value {
+		get {
+			if (!loaded && !string.IsNullOrEmpty (savedAs) && PlayerPrefs.values.ContainsKey (savedAs)) {
+				text = PlayerPrefs.GetString (savedAs);
+			}
+			loaded = true;
+			return text;
+		}
+		set {
+			text = value;
+			if (!string.IsNullOrEmpty (savedAs)) {
+				PlayerPrefs.SetString (savedAs, value);
+			}
+		}
+	}
 }
 
 public class UIAnchor : MonoBehaviour {
