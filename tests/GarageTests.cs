@@ -214,12 +214,14 @@ namespace Tests {
 			Game.NoExceptions ();
 		}
 
-		// Quits, starts again on the saved prefs and opens the garage.
-		static void Restart (string file)
+		// Opens the garage again, after a quit and a start on the saved prefs when asked.
+		static void Revisit (string file, bool restart = true)
 		{
-			Commands.PrefsPath = file;
-			Game.Run ("quit");
-			Game.Start (file: file);
+			if (restart) {
+				Commands.PrefsPath = file;
+				Game.Run ("quit");
+				Game.Start (file: file);
+			}
 			Game.Run ("load 6");
 		}
 
@@ -238,7 +240,7 @@ namespace Tests {
 			Game.Run ("click BackButton");
 			Assert.Equal ("True", Active ("SelectMenu"));
 
-			Restart (file);
+			Revisit (file);
 			Assert.Equal ("1", Game.Get ("Car_2(Clone)", "CarUserControl", "SelectedPaint"));
 			Game.Run ("click SelectCarMenu", "click Icon_1", "wait 0.02");
 			Assert.Equal ("3", Car ("SelectedPaint"));
@@ -253,11 +255,7 @@ namespace Tests {
 			Save_score.Instance.AddMoney (200);
 			Game.Run ("click Icon_3", "click Icon_Unlock", "click DoneButton", "click SelectGlassMenu", "click SelectNeonB", "click Icon_5", "click Icon_Unlock", "click DoneButton");
 			foreach (bool restart in new[] { false, true }) {
-				if (restart) {
-					Restart (file);
-				} else {
-					Game.Run ("load 6");
-				}
+				Revisit (file, restart);
 				Assert.Equal ("3", Car ("SelectedWheelsColor"));
 				Assert.Equal ("5", Car ("SelectedNeon"));
 			}
@@ -272,11 +270,7 @@ namespace Tests {
 			Save_score.Instance.AddMoney (100);
 			Game.Run ("click LicensePlateUnlock", "set LicensePlateInput UIInput value ABC123");
 			foreach (bool restart in new[] { false, true }) {
-				if (restart) {
-					Restart (file);
-				} else {
-					Game.Run ("load 6");
-				}
+				Revisit (file, restart);
 				Game.Run ("click SelectLicensePlateMenu", "wait 0.1");
 				Assert.Equal ("ABC123", Game.Get ("Car_1(Clone)/LicensePlateBack/TXT", "TextMesh", "text"));
 			}
