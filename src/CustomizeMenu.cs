@@ -739,6 +739,7 @@ public class CustomizeMenu : MonoBehaviour {
         if (LicensePlateMenu.activeSelf) {
             LicensePlateFront.GetComponent<TextMesh>().text = LicensePlateInput.GetComponent<UIInput>().value;
             LicensePlateBack.GetComponent<TextMesh>().text = LicensePlateInput.GetComponent<UIInput>().value;
+            Save_score.Instance.LicensePlate = LicensePlateInput.GetComponent<UIInput>().value;
         }
 
         if (EditCar) {

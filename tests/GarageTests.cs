@@ -267,8 +267,8 @@ namespace Tests {
 		{
 			string file = Path.GetTempFileName ();
 			Garage ("click SelectLicensePlateMenu");
-			Save_score.Instance.AddMoney (100);
-			Game.Run ("click LicensePlateUnlock", "set LicensePlateInput UIInput value ABC123");
+			Save_score.Instance.AddMoney (200);
+			Game.Run ("click LicensePlateUnlock", "set LicensePlateInput UIInput value ABC123", "wait 0.1", "click DoneButton", "click SelectPaintMenu", "click Icon_2", "click Icon_Unlock");
 			foreach (bool restart in new[] { false, true }) {
 				Revisit (file, restart);
 				Game.Run ("click SelectLicensePlateMenu", "wait 0.1");
