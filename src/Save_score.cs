@@ -263,6 +263,7 @@ public class Save_score : MonoBehaviour
 		// Reset_Save makes on the first run provides them all.
 		Money = PlayerPrefs.GetInt ("Money");
 		DisableAds = PlayerPrefs.GetInt ("DisableAds");
+		lvl_num = PlayerPrefs.GetInt ("lvl_num");
 		GoldMoney = PlayerPrefs.GetInt ("GoldMoney");
 		TotalStarsCollected = PlayerPrefs.GetInt ("TotalStarsCollected");
 		StarsCollectedForFreeSpin = PlayerPrefs.GetInt ("StarsCollectedForFreeSpin");
@@ -286,6 +287,7 @@ public class Save_score : MonoBehaviour
 		SelectedPaint5 = PlayerPrefs.GetInt ("SelectedPaint5"); 
 		SelectedDecals = PlayerPrefs.GetInt ("SelectedDecals");
 		SelectedGlass = PlayerPrefs.GetInt ("SelectedGlass"); 
+		SelectedWheelColor = PlayerPrefs.GetInt ("SelectedWheelColor");
 		LicensePlate = PlayerPrefs.GetString("LicensePlate");
 
 		// Flags are stored as 2 for true and 1 for false, so a missing key (0) also reads as
@@ -374,7 +376,7 @@ public class Save_score : MonoBehaviour
 	private void save_game ()
 	{
 		// Writes the fields to PlayerPrefs; keys that only other methods write, such as
-		// StarsCollected and lvl_num, keep their stored values.
+		// StarsCollected, keep their stored values.
 		for (int area = 0; area < 2; area++){
 			int levelsunlocked = levelsUnlocked[area];
 			PlayerPrefs.SetInt ("Area_"+area+"LevelsUnlocked",levelsunlocked);
@@ -395,6 +397,7 @@ public class Save_score : MonoBehaviour
 		PlayerPrefs.SetInt ("Money", Money);
 		PlayerPrefs.SetInt ("GoldMoney", GoldMoney);
 		PlayerPrefs.SetInt ("current_lvl", current_lvl);
+		PlayerPrefs.SetInt ("lvl_num", lvl_num);
 		PlayerPrefs.SetInt ("TotalStarsCollected", TotalStarsCollected);
 		PlayerPrefs.SetInt ("StarsCollectedForFreeSpin", StarsCollectedForFreeSpin);
 		PlayerPrefs.SetInt ("TutorialFinished", (TutorialFinished == true)?2:1);
@@ -408,6 +411,7 @@ public class Save_score : MonoBehaviour
 		PlayerPrefs.SetInt ("SelectedPaint5", SelectedPaint5); 
 		PlayerPrefs.SetInt ("SelectedDecals", SelectedDecals); 
 		PlayerPrefs.SetInt ("SelectedGlass", SelectedGlass); 
+		PlayerPrefs.SetInt ("SelectedWheelColor", SelectedWheelColor);
 		PlayerPrefs.SetInt ("TotalCarCrash", TotalCarCrash);
 		PlayerPrefs.SetInt ("TotalUsedFlashback", TotalUsedFlashback);
 		PlayerPrefs.SetInt ("TotalUsedLevelSkip", TotalUsedLevelSkip);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -133,6 +134,12 @@ namespace Tests {
 			Assert.Equal (3, Game.Pref ("lvl_num"));
 			Assert.Equal (2, Game.Pref ("current_lvl"));
 			Assert.Equal (0, Game.Pref ("Money"));
+
+			Game.Start (new Dictionary<string, object> (Engine.Prefs));
+			Assert.Equal (3, Save_score.Instance.lvl_num);
+			Save_score.Instance.current_lvl = 3;
+			Save_score.Instance.SkippingLevel ();
+			Assert.Equal (4, Game.Pref ("lvl_num"));
 			Game.NoExceptions ();
 		}
 
