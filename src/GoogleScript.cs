@@ -197,6 +197,7 @@ public class GoogleScript : MonoBehaviour {
 		}
 		
 		DontDestroyOnLoad(this.transform.gameObject);
+		UseGoogleServices = GameObject.Find("MENU_SETTINGS").GetComponent<MenuSettings>().UseGoogleServices;
 		
 		if (UseGoogleServices == true)
 		{
@@ -437,27 +438,27 @@ public class GoogleScript : MonoBehaviour {
 					UnlockAchievementNow(16);
 				}
 				
-				if (Save_score.Instance.TotalStarsCollected == 50)
+				if (Save_score.Instance.TotalStarsCollected >= 50)
 				{
 					UnlockAchievementNow(5);
 				}
 				
-				if (Save_score.Instance.TotalStarsCollected == 100)
+				if (Save_score.Instance.TotalStarsCollected >= 100)
 				{
 					UnlockAchievementNow(6);
 				}
 				
-				if (Save_score.Instance.TotalStarsCollected == 150)
+				if (Save_score.Instance.TotalStarsCollected >= 150)
 				{
 					UnlockAchievementNow(7);
 				}
 				
-				if (Save_score.Instance.TotalStarsCollected == 200)
+				if (Save_score.Instance.TotalStarsCollected >= 200)
 				{
 					UnlockAchievementNow(8);
 				}
 				
-				if (Save_score.Instance.TotalStarsCollected == 300)
+				if (Save_score.Instance.TotalStarsCollected >= 300)
 				{
 					UnlockAchievementNow(9);
 				}

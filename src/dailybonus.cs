@@ -21,7 +21,7 @@ public class dailybonus : MonoBehaviour {
 		BuySoundSource = SetUpEngineAudioSource(BuySound, 0.5f);
 		SetThisActive = false;
 		for (int dayTest = 1; dayTest <= 7; dayTest ++) {
-			if (PlayerPrefs.GetInt("FirstDay") + dayTest == System.DateTime.Now.DayOfYear) {
+			if (PlayerPrefs.GetInt("FirstDay") == System.DateTime.Now.AddDays(-dayTest).DayOfYear) {
 				if (PlayerPrefs.GetInt("DailyReward") == dayTest - 1) {
 					PlayerPrefs.SetInt("DailyReward", PlayerPrefs.GetInt("DailyReward") + 1);
 					

@@ -8,6 +8,11 @@ namespace Tests {
 	public class MenuTests {
 		static int Today { get { return DateTime.Now.DayOfYear; } }
 
+		static int DaysAgo (int days)
+		{
+			return DateTime.Now.AddDays (-days).DayOfYear;
+		}
+
 		static Dictionary<string, object> Saved (params object[] pairs)
 		{
 			Dictionary<string, object> prefs = new Dictionary<string, object> { { "currentdayofyear", 1 }, { "FirstDay", Today }, { "LastDayOfSpin", Today }, { "Bought_FlashBack", 3 }, { "Bought_SkipLevel", 1 } };
@@ -59,6 +64,7 @@ namespace Tests {
 		public void LoginYesSignsInAndUnlocksFirstPlayOnceLoginNoOnlyCloses ()
 		{
 			Game.Start ();
+			Assert.Contains ("PlayGameServices: init YOUR_CLIENT_ID.apps.googleusercontent.com", Engine.Lines);
 			Game.Run ("click LoginNo");
 			Assert.Equal ("False", Game.Get ("FirstLogin", "GameObject", "activeSelf"));
 			Assert.False (PlayGameServices.isSignedIn ());
@@ -136,7 +142,9 @@ namespace Tests {
 			s.level_comp = true;
 			Assert.Equal (new[] { "Stars50", "Earn10k" }, Achievements ());
 			s.Money = 9999;
-			s.TotalStarsCollected = 51;
+			s.TotalStarsCollected = 101;
+			Assert.Equal (new[] { "Stars50", "Stars100" }, Achievements ());
+			s.TotalStarsCollected = 49;
 			Assert.Empty (Achievements ());
 			s.TutorialFinished = true;
 			Assert.Equal (new[] { "FinTutorial" }, Achievements ());
@@ -147,7 +155,7 @@ namespace Tests {
 		[Fact]
 		public void DailyBonusPaysTheDaysRewardAndClosesOnAClick ()
 		{
-			Game.Start (Saved ("FirstDay", Today - 3, "DailyReward", 2));
+			Game.Start (Saved ("FirstDay", DaysAgo (3), "DailyReward", 2));
 			Assert.Equal (1000, Save_score.Instance.Money);
 			Assert.Equal ("1000", Game.Get ("MoneyLabel", "UILabel", "text"));
 			Assert.Equal ("True", Game.Get ("DailyBonus", "GameObject", "activeSelf"));
@@ -165,12 +173,12 @@ namespace Tests {
 		{
 			int[] money = { 200, 600, 1000, 1600, 2000, 3000, 0 };
 			for (int day = 1; day <= 7; day++) {
-				Game.Start (Saved ("FirstDay", Today - day, "DailyReward", day - 1));
+				Game.Start (Saved ("FirstDay", DaysAgo (day), "DailyReward", day - 1));
 				Assert.Equal (money [day - 1], Save_score.Instance.Money);
 				Assert.Equal (day == 7 ? 13 : 3, Save_score.Instance.Bought_FlashBack);
 				Assert.NotNull (GameObject.Find ("DailyBonus"));
 			}
-			foreach (Dictionary<string, object> prefs in new[] { Saved ("DailyReward", 0), Saved ("FirstDay", Today - 3, "DailyReward", 1) }) {
+			foreach (Dictionary<string, object> prefs in new[] { Saved ("DailyReward", 0), Saved ("FirstDay", DaysAgo (3), "DailyReward", 1) }) {
 				Game.Start (prefs);
 				Assert.Equal (0, Save_score.Instance.Money);
 				Assert.Equal (3, Save_score.Instance.Bought_FlashBack);
@@ -188,8 +196,8 @@ namespace Tests {
 			int[] money = { 200, 800, 1800, 3400, 5400, 8400, 8400 };
 			for (int day = 1; day <= 7; day++) {
 				Game.Run ("quit");
-				// A day later: the save's first day moves one day back.
-				Game.Start (new Dictionary<string, object> { { "FirstDay", Game.Pref ("FirstDay") - 1 } }, file);
+				// A day later: the save's first day was that many days ago.
+				Game.Start (new Dictionary<string, object> { { "FirstDay", DaysAgo (day) } }, file);
 				Assert.Equal (money [day - 1], Save_score.Instance.Money);
 				Game.Run ("click MoneyLabel", "wait 0.1");
 				Assert.Contains (Engine.Lines, l => l.StartsWith ("Analytics: event DailyBonus / " + day + " "));
