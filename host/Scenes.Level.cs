@@ -46,13 +46,16 @@ namespace Host {
 				};
 			}
 			for (int area = 1; area <= 2; area++) {
-				Engine.Prefabs ["Levels/Level_" + area + "/LevelObjects_1"] = () => {
-					GameObject objects = Make ("LevelObjects_1", null);
-					for (int i = 0; i < 3; i++) {
-						Make ("PickUpCoin", objects, new Vector3 (-30 - 10 * i, 1, -15), typeof(BoxCollider), typeof(RotatingScript)).tag = "Coin";
-					}
-					return objects;
-				};
+				for (int level = 1; level <= 16; level++) {
+					string name = "LevelObjects_" + level;
+					Engine.Prefabs ["Levels/Level_" + area + "/" + name] = () => {
+						GameObject objects = Make (name, null);
+						for (int i = 0; i < 3; i++) {
+							Make ("PickUpCoin", objects, new Vector3 (-30 - 10 * i, 1, -15), typeof(BoxCollider), typeof(RotatingScript)).tag = "Coin";
+						}
+						return objects;
+					};
+				}
 			}
 			foreach (string effect in new[] { "SandDropPrefab", "SandPickupPrefab", "PavingPrefab", "PaintingPrefab", "Cars/TruckTrailerPrefab" }) {
 				string name = effect.Substring (effect.LastIndexOf ('/') + 1);

@@ -63,8 +63,7 @@ public class DirectionalArrow : MonoBehaviour
 				
 				if (Target == null)
 				{
-					// This fallback, unlike Choose, does not check ForkLiftCarryingPackage.
-					if (MCS.CarMode == 3 && MCS.TimesParked == 0)
+					if (MCS.CarMode == 3 && MCS.TimesParked == 0 && !MCS.TempCar.GetComponent<ParkingSpot>().ForkLiftCarryingPackage)
 					{
 						Target = GameObject.Find("PlayerCrate").transform;
 					}

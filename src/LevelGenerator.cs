@@ -165,7 +165,7 @@ public class LevelGenerator : MonoBehaviour {
             parkingspot.name = "parking_spot_" + LevelNumber + "_" + spotsCreated;
             parkingspot.transform.parent = ParkingSpots.transform;
             
-            if(SecondParkingInsideTruck && spotsCreated == 1)
+            if(SecondParkingInsideTruck && CreateLevelObjectsAswell && spotsCreated == 1)
             {
 
                     parkingspot.transform.rotation = TruckTrailer.transform.rotation;
@@ -178,7 +178,7 @@ public class LevelGenerator : MonoBehaviour {
 
             }
 
-            else if(thirdParkingForTruck && spotsCreated == 2)
+            else if(thirdParkingForTruck && CreateLevelObjectsAswell && spotsCreated == 2)
             {
                 int ran = Random.Range(0, PossibleTruckSpots.Count);
                 TruckPositions[1] = PossibleTruckSpots[ran].transform.position;

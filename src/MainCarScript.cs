@@ -249,7 +249,7 @@ public class MainCarScript : MonoBehaviour {
 	{
 		Debug.Log ("Levels/Level_" + Save_score.Instance.PlayArea + "/LevelObjects_" + Save_score.Instance.current_lvl);
 		
-		TempLevel = Instantiate(Resources.Load("Levels/Level_" + Save_score.Instance.PlayArea + "/LevelObjects_1", typeof(GameObject))) as GameObject;
+		TempLevel = Instantiate(Resources.Load("Levels/Level_" + Save_score.Instance.PlayArea + "/LevelObjects_" + Save_score.Instance.current_lvl, typeof(GameObject))) as GameObject;
 		
 		TempLevel.transform.position = new Vector3(0,0,0);
 		
@@ -714,12 +714,12 @@ public class MainCarScript : MonoBehaviour {
 		foreach (GameObject wp in WaypointList)
 		{
 			Vector3 diff = (wp.transform.position - TempCar.transform.position);
-			Vector3 diff2 = (wp.transform.position - TempTrailer.transform.position);
+			Vector3 diff2 = (TempTrailer == null) ? Vector3.zero : (wp.transform.position - TempTrailer.transform.position);
 			
 			float curDistance = diff.sqrMagnitude; 
 			float curDistance2 = diff2.sqrMagnitude; 
 			
-			if(curDistance < 15000 && curDistance2 > 700)
+			if(curDistance < 15000 && (TempTrailer == null || curDistance2 > 700))
 			{
 				//CHECK IF VISIBLE
 				if(GeometryUtility.TestPlanesAABB(planes, wp.renderer.bounds))

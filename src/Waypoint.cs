@@ -38,10 +38,10 @@ public class Waypoint : MonoBehaviour {
 		}
 		for (int x = 0; x < ParentGO.transform.childCount; x++) {
 			DidYouTry = 0;
-			if (int.TryParse(ParentGO.transform.GetChild(x).name.Substring(transform.name.Length - 2), out DidYouTry)) {
+			if (int.TryParse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 2), out DidYouTry)) {
 
 			} else {
-				DidYouTry = int.Parse(ParentGO.transform.GetChild(x).name.Substring(transform.name.Length - 1));
+				DidYouTry = int.Parse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 1));
 			}
 			if (DidYouTry == WaypointID + 1) {
 				next = ParentGO.transform.GetChild(x).transform;

@@ -66,6 +66,7 @@ namespace Tests {
 				Game.Run ("wait 2");
 				Assert.Equal (Position ("parking_spot_" + level + "_0"), Position (Vehicle (level)));
 				Assert.Equal ("0/3", Game.Get ("CollectedStarsLabel", "UILabel", "text"));
+				Assert.NotNull (GameObject.Find ("LevelObjects_" + level + "(Clone)/PickUpCoin"));
 				Assert.Equal (level < 10 ? "0" + level : "" + level, Game.Get ("LevelLabel", "UILabel", "text"));
 				Assert.True (Active ("parking_spot_" + level + "_1"));
 				Assert.False (Active ("parking_spot_" + level + "_0"));

@@ -264,6 +264,12 @@ namespace Tests {
 			Near (new Vector3 (-100, 0, -100), ai [1].transform.position);
 			Game.Run ("wait 0.6");
 			Near (wp1.position, ai [1].transform.position);
+
+			// A traffic level without a trailer.
+			Game.Run ("set Car MainCarScript TempTrailer none");
+			ai [1].transform.position = new Vector3 (-100, 0, -100);
+			Game.Run ("wait 10.1");
+			Assert.NotEqual (new Vector3 (-100, 0, -100), ai [1].transform.position);
 			Game.NoExceptions ();
 		}
 
