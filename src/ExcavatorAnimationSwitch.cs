@@ -299,7 +299,7 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 	/// </summary>
 	public void ToIdle()
 	{
-		Animator component1 = GetComponent<Animator>() as Animator;
+		Animator component1 = GetComponent<Animator>();
 		if (Save_score.Instance.current_lvl <= 7)
 		{
 			component1.SetBool ("pickup",false);

@@ -376,9 +376,9 @@ public class GoogleScript : MonoBehaviour {
 				}
 				
 				bool x = true;
-				for (int I = 1; (I <= 10); I = (I + 1))
+				for (int I = 1; I <= 10; I++)
 				{
-					if(((bool) ((object)TempCar.GetComponent<CarUserControl>()).GetType().GetField("Bought_Paint_" + I).GetValue((object)TempCar.GetComponent<CarUserControl>())) == false)
+					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
 						x = false;
 					}
@@ -391,9 +391,9 @@ public class GoogleScript : MonoBehaviour {
 				
 				
 				x = true;
-				for (int I = 1; (I <= 7); I = (I + 1))
+				for (int I = 1; I <= 7; I++)
 				{
-					if(((bool) ((object)TempCar.GetComponent<CarUserControl>()).GetType().GetField("Bought_Decals_" + I).GetValue((object)TempCar.GetComponent<CarUserControl>())) == false)
+					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
 						x = false;
 					}
@@ -405,9 +405,9 @@ public class GoogleScript : MonoBehaviour {
 				}
 				
 				x = true;
-				for (int I = 1; (I <= 10); I = (I + 1))
+				for (int I = 1; I <= 10; I++)
 				{
-					if(((bool) ((object)TempCar.GetComponent<CarUserControl>()).GetType().GetField("Bought_Glass_" + I).GetValue((object)TempCar.GetComponent<CarUserControl>())) == false)
+					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
 						x = false;
 					}

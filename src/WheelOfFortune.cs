@@ -168,8 +168,8 @@ public class WheelOfFortune : MonoBehaviour {
 			}
 		}
 		if (Spinning) {
-			((UIAnchor) transform.parent.GetComponent<UIAnchor>()).side = UIAnchor.Side.Center;
-			((UIAnchor) transform.parent.GetComponent<UIAnchor>()).relativeOffset = new Vector2(0, 0.05f);
+			transform.parent.GetComponent<UIAnchor>().side = UIAnchor.Side.Center;
+			transform.parent.GetComponent<UIAnchor>().relativeOffset = new Vector2(0, 0.05f);
 			transform.localPosition = new Vector3(0,0,0);
 			transform.localScale = new Vector3(1,1,1) * 1.5f;
 			RotatingTimer += Time.deltaTime;
@@ -203,7 +203,7 @@ public class WheelOfFortune : MonoBehaviour {
 	}
 
 	private void ReturnToPos() {
-		((UIAnchor) transform.parent.GetComponent<UIAnchor>()).side = UIAnchor.Side.BottomRight;
+		transform.parent.GetComponent<UIAnchor>().side = UIAnchor.Side.BottomRight;
 		transform.localPosition = new Vector3(-141, 296, 0);
 		transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 		Stars_1.SetActive(false);
