@@ -170,9 +170,6 @@ public class FlashBackScript : MonoBehaviour
 		{
 			if (!Save_score.Instance.Pause && ActivateFlashBack == false && PositionSet == false && UpdateWithoutSkip)
 			{
-				Vector3 localVelocity = rigidbody.velocity;
-				Vector3 localVelocity2 = transform.InverseTransformDirection(localVelocity);
-				
 				tim += Time.deltaTime;
 				if (tim >= IntervalSteps)
 				{

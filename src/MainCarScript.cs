@@ -147,9 +147,6 @@ public class MainCarScript : MonoBehaviour {
 		PlayerPrefs.SetInt("ActivateFlashBack", 0);
 		
 		
-		//CAR MATERIALS
-		GameObject TempCarMaterialsGO = GameObject.Find("CAR_MATERIALS");
-		
 		GameSettings = GameObject.Find("GAME_SETTINGS");
 		
 		LevelObjects = GameObject.Find("LevelObjects");

@@ -292,13 +292,13 @@ public class Save_score : MonoBehaviour
 
 		// Flags are stored as 2 for true and 1 for false, so a missing key (0) also reads as
 		// false.
-		TutorialFinished = (PlayerPrefs.GetInt("TutorialFinished")== 2)?true:false;
-		FirstSpend = (PlayerPrefs.GetInt("FirstSpend") == 2)?true:false;
+		TutorialFinished = PlayerPrefs.GetInt("TutorialFinished") == 2;
+		FirstSpend = PlayerPrefs.GetInt("FirstSpend") == 2;
 		TotalLevelsPlayed = PlayerPrefs.GetInt ("TotalLevelsPlayed");
 		TotalUsedFlashback = PlayerPrefs.GetInt ("TotalUsedFlashback");
 		TotalUsedLevelSkip = PlayerPrefs.GetInt ("TotalUsedLevelSkip");
 		TotalCarCrash = PlayerPrefs.GetInt ("TotalCarCrash");
-		CustomLicensePlate  = (PlayerPrefs.GetInt ("CustomLicensePlate")==2)?true:false;
+		CustomLicensePlate  = PlayerPrefs.GetInt ("CustomLicensePlate") == 2;
 		Bought_FlashBack  = PlayerPrefs.GetInt ("Bought_FlashBack");
 		Bought_SkipLevel  = PlayerPrefs.GetInt ("Bought_SkipLevel");
 	}
@@ -378,11 +378,9 @@ public class Save_score : MonoBehaviour
 		// Writes the fields to PlayerPrefs; keys that only other methods write, such as
 		// StarsCollected, keep their stored values.
 		for (int area = 0; area < 2; area++){
-			int levelsunlocked = levelsUnlocked[area];
-			PlayerPrefs.SetInt ("Area_"+area+"LevelsUnlocked",levelsunlocked);
+			PlayerPrefs.SetInt ("Area_"+area+"LevelsUnlocked",levelsUnlocked[area]);
 			for (int level = 0; level < 16; level++) {
-				int levelscore = levelScores[area,level];
-				PlayerPrefs.SetInt("Area_"+area+"_LevelScore"+level, levelscore);
+				PlayerPrefs.SetInt("Area_"+area+"_LevelScore"+level, levelScores[area,level]);
 			}
 		}
 

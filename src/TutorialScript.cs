@@ -111,14 +111,13 @@ public class TutorialScript : MonoBehaviour {
 				tuttim = 5;
 				tuttim2 = 0;
 				Tut_5.SetActive(true);
-				GameObject LOL = GameObject.Find("Car").GetComponent<MainCarScript>().TempCar;
-				LOL = GameObject.Find("Car");
-				LOL.GetComponent<MainCarScript>().ActivateFlashBack = true;
+				GameObject Car = GameObject.Find("Car");
+				Car.GetComponent<MainCarScript>().ActivateFlashBack = true;
 				PlayerPrefs.SetInt("ActivateFlashBack", 1);
 				Save_score.Instance.level_failed = false;
-				GameObject YESY1 = GameObject.Find("UI Root");
-				YESY1.GetComponent<level_complete>().FlashBackScreen.SetActive(true);
-				YESY1.GetComponent<level_complete>().CanClick = true;
+				GameObject UIRoot = GameObject.Find("UI Root");
+				UIRoot.GetComponent<level_complete>().FlashBackScreen.SetActive(true);
+				UIRoot.GetComponent<level_complete>().CanClick = true;
 				Save_score.Instance.FlashBackUsed = true;
 			}	
 		}
