@@ -12,7 +12,7 @@ public class CarAI_Basic : MonoBehaviour {
 	public bool TakeWP;
 	public float TurnedAmmount;
 	public int dirNum;
-	public Vector3 tmp;
+	public Vector3 WaypointRotation;
 
 	private Transform WP;
 	private float Speed = 8;

@@ -963,16 +963,16 @@ public class CustomizeMenu : MonoBehaviour {
         }
     }
 
-    public void SetIcons(string men, int dir, string adi, bool Reset = false) {
+    public void SetIcons(string Menu, int dir, string Prefix, bool Reset = false) {
         var Num = 0; //Starting Number
-        if (men == "btnpaint" || men == "btndecail" || men == "btnneon" || men == "btnwheel" || men == "btnglass" || men == "btncar" || (Reset == true && adi != string.Empty && adi != " ")) {
+        if (Menu == "btnpaint" || Menu == "btndecail" || Menu == "btnneon" || Menu == "btnwheel" || Menu == "btnglass" || Menu == "btncar" || (Reset == true && Prefix != string.Empty && Prefix != " ")) {
             for (int i = 1; i <= 6; i++) {
                 GameObject Icon = (GameObject)GetType().GetField("Icon_" + i).GetValue(this);
-                if (men != "btnwheel" && men != "btnneon") {
-                    if(men == "btnpaint") {
+                if (Menu != "btnwheel" && Menu != "btnneon") {
+                    if(Menu == "btnpaint") {
                         Icon.transform.Find("Background").GetComponent<UITexture>().width = 110;
                         Icon.transform.Find("Background").GetComponent<UITexture>().height = 85;
-                    } else if (men == "btndecail") {
+                    } else if (Menu == "btndecail") {
                         Icon.transform.Find("Background").GetComponent<UITexture>().width = 148;
                         Icon.transform.Find("Background").GetComponent<UITexture>().height = 108;
                     } else {
@@ -1005,18 +1005,18 @@ public class CustomizeMenu : MonoBehaviour {
                             if (i == 1 && Num >= TotalCarAmmount - 5) {
                                 break;
                             }
-                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                         } else if (WheelMenu.activeSelf) {
                             if (WheelMenuActive == true) {
                                 if (i == 1 && Num >= TotalWheelAmmount - 5) {
                                     break;
                                 }
-                                Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                                Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                             } else if (WheelColorMenuActive == true) {
                                 if (i == 1 && Num >= TotalPaintAmmount - 5) {
                                     break;
                                 }
-                                Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                                Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                             }
                         } else if (PaintMenu.activeSelf) {
                             if (DecalMenuActive == false) {
@@ -1034,7 +1034,7 @@ public class CustomizeMenu : MonoBehaviour {
                                     }
                                 }
                             }
-                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                         } else if (GlassMenu.activeSelf) {
                             if (NeonMenuActive == false) {
                                 if (i == 1 && Num >= TotalGlassAmmount - 5) {
@@ -1045,15 +1045,15 @@ public class CustomizeMenu : MonoBehaviour {
                                     break;
                                 }
                             }
-                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                            Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                         }
                     } else if (dir == -1) {
                         if (i == 1 && Num <= 1) {
                             break;
                         }
-                        Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(adi + "" + (Num + dir)).GetValue(this);
+                        Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Prefix + "" + (Num + dir)).GetValue(this);
                     } else {
-                        Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(men + "" + Num).GetValue(this);
+                        Icon.transform.Find("Background").GetComponent<UITexture>().mainTexture = (Texture2D)GetType().GetField(Menu + "" + Num).GetValue(this);
                     }
                 }
                 CheckIcons();

@@ -20,29 +20,29 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 	/// </summary>
 	public void StartParticles() 
 	{
-		GameObject lol = null;
+		GameObject Effect = null;
 		if (Save_score.Instance.current_lvl <= 7)
 		{
 			if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 			{
-				lol = (GameObject)Instantiate (Resources.Load("SandDropPrefab", typeof(GameObject)));
+				Effect = (GameObject)Instantiate (Resources.Load("SandDropPrefab", typeof(GameObject)));
 			}
 			else 
 			{
-				lol = (GameObject)Instantiate (Resources.Load("SandPickupPrefab", typeof(GameObject)));
+				Effect = (GameObject)Instantiate (Resources.Load("SandPickupPrefab", typeof(GameObject)));
 			}
 		}
 		else if (Save_score.Instance.current_lvl <= 10)
 		{
-			lol = (GameObject)Instantiate (Resources.Load("SandPickupPrefab", typeof(GameObject)));
+			Effect = (GameObject)Instantiate (Resources.Load("SandPickupPrefab", typeof(GameObject)));
 		}
 		else if (Save_score.Instance.current_lvl <= 13)
 		{
-			lol = (GameObject)Instantiate (Resources.Load("PavingPrefab", typeof(GameObject)));
+			Effect = (GameObject)Instantiate (Resources.Load("PavingPrefab", typeof(GameObject)));
 		}
 		else if (Save_score.Instance.current_lvl <= 16)
 		{
-			lol = (GameObject)Instantiate (Resources.Load("PaintingPrefab", typeof(GameObject)));
+			Effect = (GameObject)Instantiate (Resources.Load("PaintingPrefab", typeof(GameObject)));
 		}
 		
 		// PlayArea 1 uses one set of positions and any other value uses a second set. The level
@@ -53,69 +53,69 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-10f,1f,-42f);
+					Effect.transform.position = new Vector3 (-10f,1f,-42f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 2)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-26.79f,1f,-64.69f);
+					Effect.transform.position = new Vector3 (-26.79f,1f,-64.69f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-10f,1f,-42f);
+					Effect.transform.position = new Vector3 (-10f,1f,-42f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 3)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-55.84f,1f,-35.89f);
+					Effect.transform.position = new Vector3 (-55.84f,1f,-35.89f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-79.55f,1f,-14.47f);
+					Effect.transform.position = new Vector3 (-79.55f,1f,-14.47f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 4)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-82.54f,1f,-94.41f);
+					Effect.transform.position = new Vector3 (-82.54f,1f,-94.41f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-63.44f,1f,-111.75f);
+					Effect.transform.position = new Vector3 (-63.44f,1f,-111.75f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 5)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-92.48f,1f,-142.62f);
+					Effect.transform.position = new Vector3 (-92.48f,1f,-142.62f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-112.1f,1f,-140.39f);
+					Effect.transform.position = new Vector3 (-112.1f,1f,-140.39f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 6)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-48.49f,1f,-163.12f);
+					Effect.transform.position = new Vector3 (-48.49f,1f,-163.12f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-68.56f,1f,-115.08f);
+					Effect.transform.position = new Vector3 (-68.56f,1f,-115.08f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 7)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-26.04f,1f,-122.12f);
+					Effect.transform.position = new Vector3 (-26.04f,1f,-122.12f);
 				}
 			}
 			// Each group takes one level from each later tier (sand pickup, paving, painting). So
@@ -125,33 +125,33 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-25f,0f,-67f);
+					Effect.transform.position = new Vector3 (-25f,0f,-67f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-55.84f,0f,-35.89f);
+					Effect.transform.position = new Vector3 (-55.84f,0f,-35.89f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 9  || Save_score.Instance.current_lvl == 12 || Save_score.Instance.current_lvl == 15)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-82.54f,0f,-94.41f);
+					Effect.transform.position = new Vector3 (-82.54f,0f,-94.41f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-92.48f,0f,-142.62f);
+					Effect.transform.position = new Vector3 (-92.48f,0f,-142.62f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 10  || Save_score.Instance.current_lvl == 13 || Save_score.Instance.current_lvl == 16)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-48.49f,0f,-163.12f);
+					Effect.transform.position = new Vector3 (-48.49f,0f,-163.12f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-26.04f,0f,-122.12f);
+					Effect.transform.position = new Vector3 (-26.04f,0f,-122.12f);
 				}
 			}
 		}
@@ -163,102 +163,102 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-3f,1f,-100.41f);
+					Effect.transform.position = new Vector3 (-3f,1f,-100.41f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 2)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-5.72f,0f,-64.02f);
+					Effect.transform.position = new Vector3 (-5.72f,0f,-64.02f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-18.71f,1f,-94.43f);
+					Effect.transform.position = new Vector3 (-18.71f,1f,-94.43f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 3)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-33.33f,0f,-73.5f);
+					Effect.transform.position = new Vector3 (-33.33f,0f,-73.5f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-18.71f,1f,-94.43f);
+					Effect.transform.position = new Vector3 (-18.71f,1f,-94.43f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 4)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-55.6897f,0f,-53.75576f);
+					Effect.transform.position = new Vector3 (-55.6897f,0f,-53.75576f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-18.71f,1f,-94.43f);
+					Effect.transform.position = new Vector3 (-18.71f,1f,-94.43f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 5)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-67.82083f,0f,-25.75484f);
+					Effect.transform.position = new Vector3 (-67.82083f,0f,-25.75484f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-104.2355f,1f,-23.37686f);
+					Effect.transform.position = new Vector3 (-104.2355f,1f,-23.37686f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 6)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-86.09129f,0f,-69.09197f);
+					Effect.transform.position = new Vector3 (-86.09129f,0f,-69.09197f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-107.3f,1f,-16.3f);
+					Effect.transform.position = new Vector3 (-107.3f,1f,-16.3f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 7)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-88f,0f,-112f);
+					Effect.transform.position = new Vector3 (-88f,0f,-112f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 8 || Save_score.Instance.current_lvl == 11 || Save_score.Instance.current_lvl == 14)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-7f,0f,-67f);
+					Effect.transform.position = new Vector3 (-7f,0f,-67f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-33.33f,0f,-73.5f);
+					Effect.transform.position = new Vector3 (-33.33f,0f,-73.5f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 9  || Save_score.Instance.current_lvl == 12 || Save_score.Instance.current_lvl == 15)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-55.6897f,0f,-53.75576f);
+					Effect.transform.position = new Vector3 (-55.6897f,0f,-53.75576f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-67.82083f,0f,-25.75484f);
+					Effect.transform.position = new Vector3 (-67.82083f,0f,-25.75484f);
 				}
 			}
 			if (Save_score.Instance.current_lvl == 10 || Save_score.Instance.current_lvl == 13 || Save_score.Instance.current_lvl == 16)
 			{
 				if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 1)
 				{
-					lol.transform.position = new Vector3 (-86.09129f,0f,-69.09197f);
+					Effect.transform.position = new Vector3 (-86.09129f,0f,-69.09197f);
 				}
 				else if (GameObject.Find ("Car").GetComponent<MainCarScript>().TimesParked == 2)
 				{
-					lol.transform.position = new Vector3 (-88f,0f,-112f);
+					Effect.transform.position = new Vector3 (-88f,0f,-112f);
 				}
 			}
 		}
@@ -299,17 +299,17 @@ public class ExcavatorAnimationSwitch : MonoBehaviour {
 	/// </summary>
 	public void ToIdle()
 	{
-		Animator component1 = GetComponent<Animator>();
+		Animator Anim = GetComponent<Animator>();
 		if (Save_score.Instance.current_lvl <= 7)
 		{
-			component1.SetBool ("pickup",false);
-			component1.SetBool ("idle",true);
-			component1.SetBool ("drop",false);
+			Anim.SetBool ("pickup",false);
+			Anim.SetBool ("idle",true);
+			Anim.SetBool ("drop",false);
 		}
 		else 
 		{
-			component1.SetBool ("idle",true);
-			component1.SetBool ("move",false);
+			Anim.SetBool ("idle",true);
+			Anim.SetBool ("move",false);
 		}
 		// Unpauses the game whenever the excavator returns to idle.
 		Save_score.Instance.Pause = false;

@@ -234,7 +234,7 @@ public class FlashBackScript : MonoBehaviour
 					GameObject ScoreCounters = GameObject.Find ("ScoreCounterScript");
 					
 					Save_score.Instance.current_score = FlashBackScoreList[FlashBackScoreAmmount];
-					ScoreCounters.GetComponent<score_counter>().tim1 = FlashBackScoreList[FlashBackScoreAmmount];
+					ScoreCounters.GetComponent<score_counter>().display_score = FlashBackScoreList[FlashBackScoreAmmount];
 					ScoreCounters.GetComponent<score_counter>().current_score = FlashBackScoreList[FlashBackScoreAmmount];
 				}
 				NGUISlider = GameObject.Find ("NGUISlider");

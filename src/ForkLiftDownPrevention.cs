@@ -10,7 +10,7 @@ public class ForkLiftDownPrevention : MonoBehaviour {
 	
 	bool HitSomething;
 	
-	GameObject hu;
+	GameObject HUD;
 	
 	int tim;
 	
@@ -19,7 +19,7 @@ public class ForkLiftDownPrevention : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		hu = GameObject.Find("UI Root");
+		HUD = GameObject.Find("UI Root");
 		RC2 = GameObject.Find ("RayCaster2").transform;
 	}
 	
@@ -35,12 +35,12 @@ public class ForkLiftDownPrevention : MonoBehaviour {
 			{
 				if (hit.transform.gameObject.name != "HIT1" && hit.transform.gameObject.name != "HIT2" && hit.transform.gameObject.name != "PickUpCoin")
 					{
-					hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
+					HUD.GetComponent<HUD_CameraScript>().ForkLiftPrevention = true;
 				}
 			}
 			else 
 			{
-				hu.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
+				HUD.GetComponent<HUD_CameraScript>().ForkLiftPrevention = false;
 			}
 		}
 	}

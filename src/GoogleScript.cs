@@ -17,7 +17,7 @@ public class GoogleScript : MonoBehaviour {
 	
 	public bool TryLoginNow = false;
 	public bool TryLogoutNow = false;
-	private Camera MyCam3;
+	private Camera UICam;
 	
 	private GameObject GameSettings;
 	
@@ -173,7 +173,7 @@ public class GoogleScript : MonoBehaviour {
 		AchievementUnlockedSource = SetUpEngineAudioSource(AchievementUnlocked);
 		GameSettings = GameObject.Find("GAME_SETTINGS");
 		
-		MyCam3 = GameObject.Find("UICamera").camera;
+		UICam = GameObject.Find("UICamera").camera;
 		
 		if (UseGoogleServices == true)
 		{
@@ -185,8 +185,8 @@ public class GoogleScript : MonoBehaviour {
 		}
 		else
 		{
-			GameObject t123 = GameObject.Find ("FirstLogin");
-			t123.SetActive(false);
+			GameObject FirstLogin = GameObject.Find ("FirstLogin");
+			FirstLogin.SetActive(false);
 		}
 	}
 	
@@ -227,12 +227,12 @@ public class GoogleScript : MonoBehaviour {
 			}
 		}
 		
-		if(MyCam3 == null)
+		if(UICam == null)
 		{
-			MyCam3 = GameObject.Find("UICamera").camera;
+			UICam = GameObject.Find("UICamera").camera;
 		}
 		
-        Ray ray = MyCam3.ScreenPointToRay(Input.mousePosition);
+        Ray ray = UICam.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
         hit = new RaycastHit();
         if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 1000)) {
@@ -281,8 +281,8 @@ public class GoogleScript : MonoBehaviour {
 			
 			if(hit.transform.name == "LoginYes" && UseGoogleServices == true)
 			{
-				GameObject t123 = GameObject.Find ("FirstLogin");
-				t123.SetActive(false);
+				GameObject FirstLogin = GameObject.Find ("FirstLogin");
+				FirstLogin.SetActive(false);
 				PlayerPrefs.SetInt("LoginGooglePlus", 1);
 				PlayGameServices.authenticate();
 				CheckAchievements();
@@ -290,8 +290,8 @@ public class GoogleScript : MonoBehaviour {
 			
 			if(hit.transform.name == "LoginNo" && UseGoogleServices == true)
 			{
-				GameObject t123 = GameObject.Find ("FirstLogin");
-				t123.SetActive(false);
+				GameObject FirstLogin = GameObject.Find ("FirstLogin");
+				FirstLogin.SetActive(false);
 			}
 		}	
 		
@@ -375,45 +375,45 @@ public class GoogleScript : MonoBehaviour {
 					UnlockAchievementNow(17);
 				}
 				
-				bool x = true;
+				bool AllBought = true;
 				for (int I = 1; I <= 10; I++)
 				{
 					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Paint_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
-						x = false;
+						AllBought = false;
 					}
 				}
 				
-				if(x == true)
+				if(AllBought == true)
 				{
 					UnlockAchievementNow(18);
 				}
 				
 				
-				x = true;
+				AllBought = true;
 				for (int I = 1; I <= 7; I++)
 				{
 					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Decals_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
-						x = false;
+						AllBought = false;
 					}
 				}
 				
-				if(x == true)
+				if(AllBought == true)
 				{
 					UnlockAchievementNow(19);
 				}
 				
-				x = true;
+				AllBought = true;
 				for (int I = 1; I <= 10; I++)
 				{
 					if(((bool) TempCar.GetComponent<CarUserControl>().GetType().GetField("Bought_Glass_" + I).GetValue(TempCar.GetComponent<CarUserControl>())) == false)
 					{
-						x = false;
+						AllBought = false;
 					}
 				}
 				
-				if(x == true)
+				if(AllBought == true)
 				{
 					UnlockAchievementNow(20);
 				}

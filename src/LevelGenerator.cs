@@ -118,9 +118,9 @@ public class LevelGenerator : MonoBehaviour {
             for (int i = 0; i < AmmountOfCoinsToSpawn; i++) // Create Coins
             {
                 
-                GameObject parkingspot = (GameObject)Instantiate(Resources.Load("CoinPrefab", typeof(GameObject)));
-                parkingspot.name = "Coin";
-                parkingspot.transform.parent = ParentObject.transform;
+                GameObject coin = (GameObject)Instantiate(Resources.Load("CoinPrefab", typeof(GameObject)));
+                coin.name = "Coin";
+                coin.transform.parent = ParentObject.transform;
                 int ran = Random.Range(0, PossibleCoinSpots.Count);
                 CoinPositions[LoopCountCoins] = PossibleCoinSpots[ran].transform.position;
 
@@ -150,8 +150,8 @@ public class LevelGenerator : MonoBehaviour {
                     }
                 }
                 
-                parkingspot.transform.position = PossibleCoinSpots[ran].transform.position;
-                parkingspot.transform.rotation = PossibleCoinSpots[ran].transform.rotation;
+                coin.transform.position = PossibleCoinSpots[ran].transform.position;
+                coin.transform.rotation = PossibleCoinSpots[ran].transform.rotation;
                 LoopCountCoins++;
             }
         }

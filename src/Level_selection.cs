@@ -115,10 +115,10 @@ public class Level_selection : MonoBehaviour {
             {
                 ClickSoundSource.PlayOneShot(ClickSound);
                 int num;
-                int num2;
-                if (int.TryParse(hit.transform.name.Substring(hit.transform.name.Length - 2), out num2))
+                int TwoDigits;
+                if (int.TryParse(hit.transform.name.Substring(hit.transform.name.Length - 2), out TwoDigits))
                 {
-                    num = num2;
+                    num = TwoDigits;
                 }
                 else
                 {
@@ -136,7 +136,7 @@ public class Level_selection : MonoBehaviour {
 
     private void detect_level()
     {
-        string test = "0000.##";
+        string ScoreFormat = "0000.##";
 
         int l = 1;
         
@@ -146,8 +146,8 @@ public class Level_selection : MonoBehaviour {
             if (temp_go != null)
             {
                 temp_go.transform.Find("LVL").GetComponent<UILabel>().text = (l).ToString();
-                int temp = Save_score.Instance.LevelScores[Save_score.Instance.PlayArea -1,k] ;
-                temp_go.transform.Find("SCORE").GetComponent<UILabel>().text = temp.ToString(test);
+                int Score = Save_score.Instance.LevelScores[Save_score.Instance.PlayArea -1,k] ;
+                temp_go.transform.Find("SCORE").GetComponent<UILabel>().text = Score.ToString(ScoreFormat);
                 if (Save_score.Instance.LevelsUnlocked[Save_score.Instance.PlayArea - 1] > k)
                 {
                     temp_go.transform.Find("Lock").gameObject.SetActive(false);

@@ -764,7 +764,7 @@ public class MainCarScript : MonoBehaviour {
 						ai.GetComponent<CarAI_Basic>().TakeWP = false;
 			
 		
-						ai.GetComponent<CarAI_Basic>().tmp = InRangeList[ran].transform.rotation.eulerAngles;
+						ai.GetComponent<CarAI_Basic>().WaypointRotation = InRangeList[ran].transform.rotation.eulerAngles;
 			
 						
 						//POSITION AI - ON WAYPOINT

@@ -8,7 +8,7 @@ public class MenuSongScript : MonoBehaviour
 	public AudioSource GameSongSoundSource;
 	public float ran;
 	
-	int tt;
+	int FrameSkip;
 	void Awake()
 	{
 		ran = Random.Range(0, 100000);
@@ -45,9 +45,9 @@ public class MenuSongScript : MonoBehaviour
 	void Update()
 	{
 		
-		if(tt > 5)
+		if(FrameSkip > 5)
 		{
-			tt = 0;
+			FrameSkip = 0;
 			
 			transform.position = Camera.main.transform.position;
 			if(Application.loadedLevelName != "LoadingScene" && 
@@ -90,7 +90,7 @@ public class MenuSongScript : MonoBehaviour
 		}
 		
 		else
-		tt++;
+		FrameSkip++;
 	}
 	
 }

@@ -399,7 +399,7 @@ public class ParkingSpot : MonoBehaviour
 			GameObject Score = GameObject.Find("ScoreCounterScript");
 			
 			Save_score.Instance.current_score = Save_score.Instance.current_score+100;			
-			Score.GetComponent<score_counter>().tim1 = Save_score.Instance.current_score;
+			Score.GetComponent<score_counter>().display_score = Save_score.Instance.current_score;
 			Score.GetComponent<score_counter>().current_score = Save_score.Instance.current_score;
 			
 			Save_score.Instance.AddStar(1);

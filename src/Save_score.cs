@@ -62,7 +62,7 @@ public class Save_score : MonoBehaviour
 	public int PreviousScene = 0;
 	public int CurrentScene = 0;
 	public int NextScene = 0;
-	GameObject G;
+	GameObject Google;
 	/// <summary>
 	/// Scores indexed [area, level], both zero-based, and saved under
 	/// Area_{area}_LevelScore{level}.
@@ -161,7 +161,7 @@ public class Save_score : MonoBehaviour
 
 	void Start ()
 	{
-		G = GameObject.Find ("GoogleGamesManager");
+		Google = GameObject.Find ("GoogleGamesManager");
 
 		//see if there is a save
 		int loadednum = PlayerPrefs.GetInt ("currentdayofyear");
@@ -241,10 +241,10 @@ public class Save_score : MonoBehaviour
 	public void save_progress ()
 	{
 		level_comp = true;
-		// G is looked up again only in high mode; the rest of the method runs the same in either
+		// Google is looked up again only in high mode; the rest of the method runs the same in either
 		// mode.
 		if (game_mode == "high") {
-			G = GameObject.Find ("GoogleGamesManager");
+			Google = GameObject.Find ("GoogleGamesManager");
 		}
 		PlayerPrefs.SetInt ("current_lvl", current_lvl);
 		// PlayArea is 1-based, and only areas 1 and 2 are kept. A level unlocks the next one only
@@ -465,7 +465,7 @@ public class Save_score : MonoBehaviour
 		if(Type == "Car"){
 			// Car IDs are 1-based and map to index ID-1. Nothing is saved here, so the change is
 			// kept only if a later save_game runs.
-			if(ID > 0 && ID <= 40){
+			if(ID > 0 && ID <= cars_Bought.Length){
 				cars_Bought[ID-1] = true;
 			}
 		}

@@ -12,7 +12,7 @@ public class ShopScript : MonoBehaviour {
 	public string Item_8_IapID;
 	public GameObject FBA;
 	public GameObject SLA;
-	private GameObject ll;
+	private GameObject MoneyLabel;
 
 	public AudioClip ClickSound;
 	public AudioClip BuySound;
@@ -34,8 +34,8 @@ public class ShopScript : MonoBehaviour {
 	void Start () {
 		ClickSoundSource = SetUpEngineAudioSource(ClickSound, 0.5f);
 		BuySoundSource = SetUpEngineAudioSource(BuySound, 0.5f);
-		ll = GameObject.Find("MoneyLabel");
-		ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+		MoneyLabel = GameObject.Find("MoneyLabel");
+		MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 	}
 
 	void Update () {
@@ -45,8 +45,8 @@ public class ShopScript : MonoBehaviour {
 			
 			GameObject LoadingScreen_Instance = GameObject.Find("NGUI_LoadingUP");
 			LoadingScreen_Instance.GetComponent<LoadingScreen>().OpenClose(2);
-			ll = GameObject.Find("MoneyLabel");
-			ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+			MoneyLabel = GameObject.Find("MoneyLabel");
+			MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 
 		}
 		
@@ -71,62 +71,62 @@ public class ShopScript : MonoBehaviour {
 					
 					GameObject LoadingScreen_Instance = GameObject.Find("NGUI_LoadingUP");
 					LoadingScreen_Instance.GetComponent<LoadingScreen>().OpenClose(2);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_1") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 20000);
 					Unibiller.initiatePurchase(Item_1_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_2") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 40000);
 					Unibiller.initiatePurchase(Item_2_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_3") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 100000);
 					Unibiller.initiatePurchase(Item_3_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_4") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 260000);
 					Unibiller.initiatePurchase(Item_4_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_5") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 1060000);
 					Unibiller.initiatePurchase(Item_5_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_6") {
 					BuySoundSource.PlayOneShot(BuySound);
 					PlayerPrefs.SetInt("salecoins", 650000);
 					Unibiller.initiatePurchase(Item_6_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_7") {
 					BuySoundSource.PlayOneShot(BuySound);
 					Unibiller.initiatePurchase(Item_7_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				if (hit.transform.name == "Item_8") {
 					BuySoundSource.PlayOneShot(BuySound);
 					Unibiller.initiatePurchase(Item_8_IapID, string.Empty);
-					ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 				}
 				
 			}

@@ -24,26 +24,26 @@ public class Waypoint : MonoBehaviour {
 	}
 	
 	public void GetWaypointSettings() {
-		int DidYouTry = 0;
+		int Number = 0;
 		ParentGO = transform.parent.gameObject;
-		if (int.TryParse(ParentGO.name.Substring(ParentGO.name.Length - 2), out DidYouTry)) {
-			EditorGizmosParentID = DidYouTry;
+		if (int.TryParse(ParentGO.name.Substring(ParentGO.name.Length - 2), out Number)) {
+			EditorGizmosParentID = Number;
 		} else {
 			EditorGizmosParentID = int.Parse(ParentGO.name.Substring(ParentGO.name.Length - 1));
 		}
-		if (int.TryParse(transform.name.Substring(transform.name.Length - 2), out DidYouTry)) {
-			WaypointID = DidYouTry;
+		if (int.TryParse(transform.name.Substring(transform.name.Length - 2), out Number)) {
+			WaypointID = Number;
 		} else {
 			WaypointID = int.Parse(transform.name.Substring(transform.name.Length - 1));
 		}
 		for (int x = 0; x < ParentGO.transform.childCount; x++) {
-			DidYouTry = 0;
-			if (int.TryParse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 2), out DidYouTry)) {
+			Number = 0;
+			if (int.TryParse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 2), out Number)) {
 
 			} else {
-				DidYouTry = int.Parse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 1));
+				Number = int.Parse(ParentGO.transform.GetChild(x).name.Substring(ParentGO.transform.GetChild(x).name.Length - 1));
 			}
-			if (DidYouTry == WaypointID + 1) {
+			if (Number == WaypointID + 1) {
 				next = ParentGO.transform.GetChild(x).transform;
 				break;
 			} else {

@@ -272,7 +272,7 @@ public class WheelOfFortune : MonoBehaviour {
 			Save_score.Instance.AddSkip(1);
 		}
 
-		GameObject ll = GameObject.Find("MoneyLabel");
-		ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+		GameObject MoneyLabel = GameObject.Find("MoneyLabel");
+		MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 	}
 }

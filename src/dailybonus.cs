@@ -35,8 +35,8 @@ public class dailybonus : MonoBehaviour {
 					if (dayTest == 5) { Save_score.Instance.AddMoney(2000); }
 					if (dayTest == 6) { Save_score.Instance.AddMoney(3000); }
 					if (dayTest == 7) { Save_score.Instance.AddFlashBack(10); }
-					GameObject ll = GameObject.Find("MoneyLabel");
-					ll.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
+					GameObject MoneyLabel = GameObject.Find("MoneyLabel");
+					MoneyLabel.GetComponent<UILabel>().text = Save_score.Instance.Money.ToString();
 					break;
 				}
 			}
