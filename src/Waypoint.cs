@@ -5,7 +5,7 @@ public class Waypoint : MonoBehaviour {
 	public Transform next;
 	public GameObject ParentGO;
 	public int WaypointID;
-	public Transform GO1;
+	public Transform FirstWaypoint;
 
 	[SerializeField]
 	private UIL UseInLevel;
@@ -48,10 +48,10 @@ public class Waypoint : MonoBehaviour {
 				break;
 			} else {
 				if (x == 0) {
-					GO1 = ParentGO.transform.GetChild(x).transform;
+					FirstWaypoint = ParentGO.transform.GetChild(x).transform;
 				}
 				if (x == ParentGO.transform.childCount - 1) {
-					next = GO1;
+					next = FirstWaypoint;
 				}
 			}
 		}
